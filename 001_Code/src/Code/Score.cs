@@ -1,0 +1,8 @@
+namespace Jump_Hero
+{
+    public class score
+    {
+        public string Name;
+        public int Score;
+    }
+}

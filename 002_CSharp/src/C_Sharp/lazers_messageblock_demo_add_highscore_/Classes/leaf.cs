@@ -1,0 +1,19 @@
+using Microsoft.Xna.Framework;
+
+namespace The_Jump_Hero
+{
+    /// <summary>
+    /// Leaf Class
+    /// </summary>
+    class leaf
+    {
+        public Vector2 Position;
+        public float Rotation;
+
+        public leaf()
+        {
+            Position = new Vector2(1300, MyMath.GetRandomInteger(-360, 360));
+            Rotation = MyMath.Lerp(0, 360);
+        }
+    }
+}
