@@ -600,7 +600,7 @@ namespace Jump_Hero
                         // Small Stars as we fall!                        
                         for (int s = 0; s < 10; s++)
                         {
-                            Star.Add(new Spark(
+                            Star.Add(new StarParticle(
                                  image_glow_red,
                                  new Vector2(Nemesis.Position.X, Nemesis.Position.Y + Builder.View_Y),
                                  MyMath.GetVector(MyMath.GetRandomInteger(0, 359)) * MyMath.Lerp(1f, 10f),
@@ -698,7 +698,7 @@ namespace Jump_Hero
                 // Little Star Stack!
                 for (int s = 0; s < 50; s++)
                 {
-                    Star.Add(new Spark(
+                    Star.Add(new StarParticle(
                         image_glow_red,
                         new Vector2(Nemesis.Position.X, Nemesis.Position.Y),
                         MyMath.GetVector(MyMath.GetRandomInteger(0, 359)) * MyMath.Lerp(1f, 10f),

@@ -1,6 +1,6 @@
 namespace Jump_Hero
 {
-    public class score
+    public struct score
     {
         public string Name;
         public int Score;

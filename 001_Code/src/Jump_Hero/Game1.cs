@@ -156,7 +156,7 @@ namespace Jump_Hero
                 image_control_y = Content.Load<Texture2D>("control_y");
                 image_control_back = Content.Load<Texture2D>("back");
                 image_menu_pointer = Content.Load<Texture2D>("menu_pointer");
-                image_mirovia_bar = Content.Load<Texture2D>("mirovia_bar");
+                image_sdg_bar = Content.Load<Texture2D>("mirovia_bar");
                 image_mirovia_coin = Content.Load<Texture2D>("mirovia_coin");
                 image_mirovia_logo = Content.Load<Texture2D>("mirovia_logo");
                 image_foreground_white = Content.Load<Texture2D>("backgrounds/foreground_white");
@@ -338,7 +338,6 @@ namespace Jump_Hero
             if (Music_Is_On == false) MediaPlayer.Volume = 0f;
             else MediaPlayer.Volume = 0.2f;
 
-            MediaPlayer.IsVisualizationEnabled = true;
 
             int lowest = 16;
             int highest = 62;
@@ -472,7 +471,7 @@ namespace Jump_Hero
 
             Builder = new builder();
 
-            Star = new List<Spark>();
+            Star = new List<StarParticle>();
 
             Firecracker = new List<firecracker>();
 
@@ -549,7 +548,7 @@ namespace Jump_Hero
 
             Back = 0;
 
-            Star = new List<Spark>();
+            Star = new List<StarParticle>();
 
             Wow = new List<Banner>();
 
@@ -565,7 +564,7 @@ namespace Jump_Hero
 
             Light = new List<light>();
 
-            Life = new List<Heart>();
+            Life = new List<LifeIcon>();
 
             Dot = new List<DotSprite>();
 
@@ -589,13 +588,13 @@ namespace Jump_Hero
 
             Death = new List<death>();
 
-            Obstacles = new List<Obstacle>();
+            Obstacles = new List<Barrier>();
 
             Laser_Control = new laser_control();
 
             Xtra_Life = new xtra_life();
 
-            VisualEffects = new Effects();
+            VisualEffects = new AmbientEffects();
 
             Trophy = new trophy();
 
@@ -613,7 +612,7 @@ namespace Jump_Hero
             Juke.Num = Track_Num;
             Juke.Old_Num = Track_Num;
 
-            CurrentLetter = new Letter();
+            CurrentLetter = new LetterSlot();
 
             L_Add = new xtra_life();
 

@@ -52,7 +52,7 @@ namespace Jump_Hero
         //Textures
         private Texture2D image_title;
         private Texture2D image_box;
-        private Texture2D image_mirovia_bar;
+        private Texture2D image_sdg_bar;
         private Texture2D image_mirovia_logo;
         private Texture2D image_mirovia_coin;
         private Texture2D image_control_a;
@@ -508,16 +508,16 @@ namespace Jump_Hero
             {
                 if (SaveGameRequested > 0)
                 {
-                    spriteBatch.Draw(image_mirovia_bar, new Vector2(640, 360), null, Color.White, 0,
-                                new Vector2(image_mirovia_bar.Width / 2, image_mirovia_bar.Height / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(image_sdg_bar, new Vector2(640, 360), null, Color.White, 0,
+                                new Vector2(image_sdg_bar.Width / 2, image_sdg_bar.Height / 2), 1, SpriteEffects.None, 0);
                     spriteBatch.DrawString(Font, "SAVING", new Vector2(640, 360), Color.White, 0,
                          new Vector2(Font.MeasureString("SAVING").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
 
                 }
                 if (!Press_Start && !DataLoaded && !Error.No_Load)
                 {
-                    spriteBatch.Draw(image_mirovia_bar, new Vector2(640, 360), null, Color.White, 0,
-                                new Vector2(image_mirovia_bar.Width / 2, image_mirovia_bar.Height / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(image_sdg_bar, new Vector2(640, 360), null, Color.White, 0,
+                                new Vector2(image_sdg_bar.Width / 2, image_sdg_bar.Height / 2), 1, SpriteEffects.None, 0);
                     spriteBatch.DrawString(Font, "LOADING", new Vector2(640, 360), Color.White, 0,
                                  new Vector2(Font.MeasureString("LOADING").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
                 }

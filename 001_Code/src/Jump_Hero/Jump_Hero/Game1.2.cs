@@ -149,7 +149,7 @@ namespace Jump_Hero
         }
         private void Level_Save()
         {
-            Life = new List<Heart>();
+            Life = new List<LifeIcon>();
             Tile = new List<GroundTile>();
             Pane = new List<PaneSprite>();
             if (!Nemesis.Is_Dying)

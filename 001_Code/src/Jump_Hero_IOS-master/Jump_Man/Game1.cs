@@ -584,7 +584,7 @@ namespace Jump_Hero
                                     {
                                         for (int j = 0; j < 30; j++)
                                         {
-                                            Star.Add(new Spark(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2), MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 15), Color.White));
+                                            Star.Add(new StarParticle(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2), MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 15), Color.White));
                                             Star[Star.Count - 1].Boss = true;
                                             Star[Star.Count - 1].Render = true;
                                         }
@@ -593,7 +593,7 @@ namespace Jump_Hero
                                     {
                                         for (int j = 0; j < 30 + Man.Star_Count_Max * -1 / 10 * 30; j++)
                                         {
-                                            Star.Add(new Spark(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2), MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 15), Color.White));
+                                            Star.Add(new StarParticle(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2), MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 15), Color.White));
                                             Star[Star.Count - 1].Boss = true;
                                             Star[Star.Count - 1].Render = true;
                                         }
@@ -994,9 +994,9 @@ namespace Jump_Hero
                     }
 
                     // Star
-                    for (int j = 0; j < 16; j++) Star.Add(new Spark(image_glow_yellow, new Vector2(Life[i].Position.X, Life[i].Position.Y + Builder.View_Y), MyMath.GetVector(MathHelper.ToRadians(j * 22.5f)) * 5, Color.White));
+                    for (int j = 0; j < 16; j++) Star.Add(new StarParticle(image_glow_yellow, new Vector2(Life[i].Position.X, Life[i].Position.Y + Builder.View_Y), MyMath.GetVector(MathHelper.ToRadians(j * 22.5f)) * 5, Color.White));
 
-                    if (Mode == GameMode.Mode_1 && !Song_Complete && Man.Lives < 20) Man.Collect--;
+                    if (Mode == GameMode.Normal && !Song_Complete && Man.Lives < 20) Man.Collect--;
                     if (Man.Collect <= 0)
                     {
                         Man.Lives++;
@@ -1244,11 +1244,11 @@ namespace Jump_Hero
 
                         if (!Builder.Slo_On)
                         {
-                            if (Man.Star_Count_Max >= 0) Star.Add(new Spark(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2), MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Man.Old_Position - Man.Position)) + MyMath.Lerp(-45, 45))) * MyMath.Lerp(0, 3f), Color.White));
+                            if (Man.Star_Count_Max >= 0) Star.Add(new StarParticle(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2), MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Man.Old_Position - Man.Position)) + MyMath.Lerp(-45, 45))) * MyMath.Lerp(0, 3f), Color.White));
                             else
                             {
                                 for (int i = 0; i < (Man.Star_Count_Max * -1 / 10) + 1; i++)
-                                    Star.Add(new Spark(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2) + new Vector2(MyMath.Lerp(-5, 5), MyMath.Lerp(-5, 5)), MyMath.GetVector(MathHelper.ToRadians(MyMath.Lerp(0, 359))) * MyMath.Lerp(0, (Man.Star_Count_Max * -1 / 10) + 3), Color.White));
+                                    Star.Add(new StarParticle(Man.Glow, new Vector2(Man.Position.X, Man.Position.Y + Builder.View_Y) + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height / 2) + new Vector2(MyMath.Lerp(-5, 5), MyMath.Lerp(-5, 5)), MyMath.GetVector(MathHelper.ToRadians(MyMath.Lerp(0, 359))) * MyMath.Lerp(0, (Man.Star_Count_Max * -1 / 10) + 3), Color.White));
                             }
                         }
                     }
@@ -1271,7 +1271,7 @@ namespace Jump_Hero
             if (Man.Slide > 0)
             {
                 Man.Slide--;
-                Star.Add(new Spark(image_glow_red, new Vector2(Man.Position_Slow.X + 35, Man.Position_Slow.Y + image_man_run[0].Height + Builder.View_Y), MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(270, 360))) * MyMath.Lerp(1, 5), Color.White));
+                Star.Add(new StarParticle(image_glow_red, new Vector2(Man.Position_Slow.X + 35, Man.Position_Slow.Y + image_man_run[0].Height + Builder.View_Y), MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(270, 360))) * MyMath.Lerp(1, 5), Color.White));
             }
 
             // Fly

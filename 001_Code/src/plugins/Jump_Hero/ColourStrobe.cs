@@ -7,15 +7,15 @@ namespace Jump_Hero
     class ColourStrobe
     {
         public bool Strobe;
-        public int Steps;
-        public Color FirstColour;
-        public Color SecondColour;
+        public int N;
+        public Color C1;
+        public Color C2;
 
         public ColourStrobe(int steps, Color firstColour, Color secondColour)
         {
-            Steps = steps;
-            FirstColour = firstColour;
-            SecondColour = secondColour;
+            N = steps;
+            C1 = firstColour;
+            C2 = secondColour;
         }
     }
 }

@@ -278,7 +278,7 @@ namespace Jump_Hero
                 if (!Y_Pressed)
                 {
                     Highscore.Mode = (GameMode)(int)(Highscore.Mode + 1);
-                    if (Highscore.Mode > GameMode.Journey) Highscore.Mode = GameMode.Normal;
+                    if (Highscore.Mode > GameMode.Sudden_Death) Highscore.Mode = GameMode.Normal;
 
                     Highscores_Init();
 
@@ -292,7 +292,7 @@ namespace Jump_Hero
                 if (!X_Pressed)
                 {
                     Highscore.Track_Name = (track_name)(int)(Highscore.Track_Name + 1);
-                    if (Highscore.Track_Name > track_name.Shopping_3) Highscore.Track_Name = track_name.Perception;
+                    if (Highscore.Track_Name > track_name.Doomed) Highscore.Track_Name = track_name.Perception;
                           
                     Highscores_Init();
 
@@ -317,5 +317,60 @@ namespace Jump_Hero
 
 			MediaPlayer.GetVisualizationData(Visualization);
 		}
+
+        score[] Highscores_Table()
+        {
+            score[][] Tables = { Highscore.Score_Perception_Normal, Highscore.Score_Perception_3Lives, Highscore.Score_Perception_SuddenDeath,
+                                 Highscore.Score_PsyFi_Normal, Highscore.Score_PsyFi_3Lives, Highscore.Score_PsyFi_SuddenDeath,
+                                 Highscore.Score_TechnikalSupport_Normal, Highscore.Score_TechnikalSupport_3Lives, Highscore.Score_TechnikalSupport_SuddenDeath,
+                                 Highscore.Score_Pacemaker_Normal, Highscore.Score_Pacemaker_3Lives, Highscore.Score_Pacemaker_SuddenDeath,
+                                 Highscore.Score_Overdrive_Normal, Highscore.Score_Overdrive_3Lives, Highscore.Score_Overdrive_SuddenDeath,
+                                 Highscore.Score_Doomed_Normal, Highscore.Score_Doomed_3Lives, Highscore.Score_Doomed_SuddenDeath };
+
+            return Tables[(int)Highscore.Track_Name * 3 + (int)Highscore.Mode];
+        }
+
+        void Highscores_Init()
+        {
+            score[] Table = Highscores_Table();
+
+            for (int i = 0; i < Highscore.Display.Length; i++)
+                Highscore.Display[i] = Table[i].Name;
+
+            Highscore.Step2 = 0;
+            Highscore.Step3 = 0;
+            Highscore.Step4 = 0;
+        }
+
+        void Highscores_Draw()
+        {
+            string[] Mode_Names = { "NORMAL", "THREE LIVES", "SUDDEN DEATH" };
+            score[] Table = Highscores_Table();
+
+            Highscore.Step2 = MathHelper.Min(Highscore.Step2 + 0.05f, 1);
+            if (Highscore.Step2 == 1) Highscore.Step3 = MathHelper.Min(Highscore.Step3 + 0.05f, 1);
+            if (Highscore.Step3 == 1) Highscore.Step4 = MathHelper.Min(Highscore.Step4 + 0.05f, 1);
+
+            spriteBatch.Draw(image_title, Vector2.Zero, Color.White);
+            spriteBatch.Draw(image_leaders, new Vector2(640, 90), null, Color.White, 0, new Vector2(image_leaders.Width / 2, image_leaders.Height / 2), 1, SpriteEffects.None, 0);
+
+            string Heading = Highscore.Track_Name.ToString().ToUpper() + " - " + Mode_Names[(int)Highscore.Mode];
+            spriteBatch.DrawString(Font, Heading, new Vector2(640, 160), Text_Color, 0, new Vector2(Font.MeasureString(Heading).X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
+
+            for (int i = 0; i < Highscore.Display.Length; i++)
+            {
+                float y = 210 + i * 40;
+                spriteBatch.DrawString(Font, (i + 1).ToString() + ".", new Vector2(MathHelper.Lerp(-200, 300, Highscore.Step2), y), Text_Color);
+                spriteBatch.DrawString(Font, Highscore.Display[i] ?? "", new Vector2(MathHelper.Lerp(-200, 380, Highscore.Step3), y), Text_Color);
+                spriteBatch.DrawString(Font, Table[i].Score.ToString("0000000"), new Vector2(MathHelper.Lerp(1480, 980, Highscore.Step4), y), Text_Color, 0, new Vector2(Font.MeasureString("0000000").X, 0), 1, SpriteEffects.None, 0);
+            }
+
+            spriteBatch.Draw(image_control_b, new Vector2(128, 648 - image_control_b.Height / 2), Color.White);
+            spriteBatch.DrawString(Font, "BACK", new Vector2(128 + image_control_b.Width + 5, 648 - Font.MeasureString("0").Y / 2), Text_Color);
+            spriteBatch.Draw(image_control_x, new Vector2(640 - image_control_x.Width - 5 - Font.MeasureString("TRACK").X, 648 - image_control_x.Height / 2), Color.White);
+            spriteBatch.DrawString(Font, "TRACK", new Vector2(640 - Font.MeasureString("TRACK").X, 648 - Font.MeasureString("0").Y / 2), Text_Color);
+            spriteBatch.Draw(image_control_y, new Vector2(1152 - image_control_y.Width - 5 - Font.MeasureString("MODE").X, 648 - image_control_y.Height / 2), Color.White);
+            spriteBatch.DrawString(Font, "MODE", new Vector2(1152 - Font.MeasureString("MODE").X, 648 - Font.MeasureString("0").Y / 2), Text_Color);
+        }
 	}
 }
