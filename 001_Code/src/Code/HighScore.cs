@@ -6,6 +6,7 @@ namespace Jump_Hero
     {
         public bool Active, New, Entered;
         public float Step2, Step3, Step4;
+        public float Column2Position, Column3Position, Column4Position;
         public IAsyncResult Keyboard_Result;
         public string[] Display = new string[10];
 

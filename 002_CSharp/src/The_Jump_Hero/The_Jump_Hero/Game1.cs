@@ -8,16 +8,19 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
+        private List<player_sorted> Player_Sorted = new List<player_sorted>();
+        private float Big_Score;
+
         void Man_Draw()
         {
             if (!Lose)
             {
                 if (Man.Death_Stars > 0 || Man.Is_Spinning) Man.Colour = Color.Black;
-                else if (Builder.Background == 5 && FX.Lightning_Delay == 0 && FX.Lightning_On) Man.Colour = Color.Black;
+                else if (Builder.Background == 5 && VisualEffects.Lightning_Delay == 0 && VisualEffects.Lightning_On) Man.Colour = Color.Black;
                 else Man.Colour = Color.White;
                 if (Man.Is_Spinning) spriteBatch.Draw(image_boss_hit_upper, new Vector2(Man.Position_Slow.X + image_man_run[0].Width / 2, Man.Position_Slow.Y + image_man_run[0].Height / 2 + Builder.View_Y), null, Man.Colour, MathHelper.ToRadians(Man.Rotation), new Vector2(image_boss_hit_upper.Width / 2, image_boss_hit_upper.Height / 2), 1, SpriteEffects.FlipHorizontally, 0);
                 else
@@ -72,8 +75,8 @@ namespace The_Jump_Hero
             {
                 Man.Level_Deaths++;
                 Man.Lives--;
-                if (Xtra_Life.Active) Boom.Add(new Explosion(Xtra_Life.Position, Color.Yellow));
-                else Boom.Add(new Explosion(new Vector2(128 + image_life.Width * Man.Lives + image_life.Width / 2, 72 + image_life.Height / 2), Color.Yellow));
+                if (Xtra_Life.Active) Boom.Add(new Burst(Xtra_Life.Position, Color.Yellow));
+                else Boom.Add(new Burst(new Vector2(128 + image_life.Width * Man.Lives + image_life.Width / 2, 72 + image_life.Height / 2), Color.Yellow));
                 Xtra_Life.Active = false;
                 Man.Death_Stars = 120;
                 Man.Is_Spinning = true;
@@ -111,7 +114,7 @@ namespace The_Jump_Hero
             Man.Death_Stars = 60;
             Man.Death_Track_Position = (float)MediaPlayer.PlayPosition.TotalMilliseconds;
             MySoundBank.PlayCue("death");
-            Wow = new List<TextWave>();
+            Wow = new List<Banner>();
             Wow_Init("GAME OVER", 15);
             Play_VOW("50_GameOver");
             if (Players > 1)

@@ -350,6 +350,9 @@ namespace Jump_Hero
             Highscore.Step2 = MathHelper.Min(Highscore.Step2 + 0.05f, 1);
             if (Highscore.Step2 == 1) Highscore.Step3 = MathHelper.Min(Highscore.Step3 + 0.05f, 1);
             if (Highscore.Step3 == 1) Highscore.Step4 = MathHelper.Min(Highscore.Step4 + 0.05f, 1);
+            Highscore.Column2Position = MathHelper.Lerp(-200, 300, Highscore.Step2);
+            Highscore.Column3Position = MathHelper.Lerp(-200, 380, Highscore.Step3);
+            Highscore.Column4Position = MathHelper.Lerp(1480, 980, Highscore.Step4);
 
             spriteBatch.Draw(image_title, Vector2.Zero, Color.White);
             spriteBatch.Draw(image_leaders, new Vector2(640, 90), null, Color.White, 0, new Vector2(image_leaders.Width / 2, image_leaders.Height / 2), 1, SpriteEffects.None, 0);
@@ -360,9 +363,9 @@ namespace Jump_Hero
             for (int i = 0; i < Highscore.Display.Length; i++)
             {
                 float y = 210 + i * 40;
-                spriteBatch.DrawString(Font, (i + 1).ToString() + ".", new Vector2(MathHelper.Lerp(-200, 300, Highscore.Step2), y), Text_Color);
-                spriteBatch.DrawString(Font, Highscore.Display[i] ?? "", new Vector2(MathHelper.Lerp(-200, 380, Highscore.Step3), y), Text_Color);
-                spriteBatch.DrawString(Font, Table[i].Score.ToString("0000000"), new Vector2(MathHelper.Lerp(1480, 980, Highscore.Step4), y), Text_Color, 0, new Vector2(Font.MeasureString("0000000").X, 0), 1, SpriteEffects.None, 0);
+                spriteBatch.DrawString(Font, (i + 1).ToString() + ".", new Vector2(Highscore.Column2Position, y), Text_Color);
+                spriteBatch.DrawString(Font, Highscore.Display[i] ?? "", new Vector2(Highscore.Column3Position, y), Text_Color);
+                spriteBatch.DrawString(Font, Table[i].Score.ToString("0000000"), new Vector2(Highscore.Column4Position, y), Text_Color, 0, new Vector2(Font.MeasureString("0000000").X, 0), 1, SpriteEffects.None, 0);
             }
 
             spriteBatch.Draw(image_control_b, new Vector2(128, 648 - image_control_b.Height / 2), Color.White);

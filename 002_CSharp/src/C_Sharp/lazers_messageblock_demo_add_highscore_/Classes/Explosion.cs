@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This is the Boom Explosion at Death. There is also One at Life Collection.

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This is the Class for Each Individual Pixel Drawn By The Dot Grid For Each Tile.

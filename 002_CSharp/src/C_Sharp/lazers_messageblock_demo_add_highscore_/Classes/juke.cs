@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This class Belongs to Lazers If They Dont Fit Riddim.

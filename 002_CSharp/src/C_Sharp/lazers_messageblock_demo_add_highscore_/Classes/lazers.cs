@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using System;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// Class for the Individual Lazer Shots Stream Hazzard.
@@ -22,7 +22,7 @@ namespace The_Jump_Hero
 }
 
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// Laser Class

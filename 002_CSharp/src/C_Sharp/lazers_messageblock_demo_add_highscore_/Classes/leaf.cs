@@ -1,6 +1,6 @@
 using Microsoft.Xna.Framework;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// Leaf Class

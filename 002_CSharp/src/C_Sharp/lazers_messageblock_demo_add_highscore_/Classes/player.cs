@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This is for the Main Player Info.

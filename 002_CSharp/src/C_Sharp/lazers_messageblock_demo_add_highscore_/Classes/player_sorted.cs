@@ -1,4 +1,4 @@
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This Player Class is for Showing the Players Score and Players with 

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This is for the Star Explosion when Died. Fire-work Explosion Bang when the Jump Cue is Used etc...

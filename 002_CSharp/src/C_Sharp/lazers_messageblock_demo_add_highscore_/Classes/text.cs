@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-namespace The_Jump_Hero
+namespace Jump_Hero
 {
     /// <summary>
     /// This is for Each Score Drawn Each Time a Lazer or Ball Chain is Destroyed Both for Riddim(duh).
