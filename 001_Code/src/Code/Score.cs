@@ -1,6 +1,6 @@
 namespace Jump_Hero
 {
-    public struct score
+    public class score
     {
         public string Name;
         public int Score;

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using Microsoft.Xna.Framework;
+using Jump_Hero;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Jump_Hero.Tests
+{
+    // Starts the real Game1 as Program.Main does and runs a test's script one frame at a time,
+    // from inside the game's own loop (after Game1.Update), until the script ends.
+    static class GameRun
+    {
+        class Driver : GameComponent
+        {
+            readonly IEnumerator<bool> Steps;
+            public Exception Failure;
+
+            public Driver(Game game, IEnumerable<bool> steps) : base(game) { Steps = steps.GetEnumerator(); }
+
+            public override void Update(GameTime gameTime)
+            {
+                try { if (!Steps.MoveNext()) Game.Exit(); }
+                catch (Exception e) { Failure = e; Game.Exit(); }
+            }
+        }
+
+        // a fresh save folder for each game started
+        public static string SaveFolder;
+
+        public static void Run(Func<Game1, IEnumerable<bool>> script, bool newSaveFolder = true)
+        {
+            if (newSaveFolder || SaveFolder == null)
+            {
+                SaveFolder = Directory.CreateTempSubdirectory("jump_hero_").FullName;
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveFolder);
+            }
+            using (Game1 game = new Game1())
+            {
+                game.IsFixedTimeStep = false;
+                Driver driver = new Driver(game, script(game));
+                game.Components.Add(driver);
+                game.Run();
+                if (driver.Failure != null) ExceptionDispatchInfo.Capture(driver.Failure).Throw();
+            }
+        }
+
+        // runs frames until the condition holds; fails after the given number of frames
+        public static IEnumerable<bool> Until(Func<bool> condition, int frames = 1200)
+        {
+            for (int i = 0; !condition(); i++)
+            {
+                if (i >= frames) throw new TimeoutException("condition not met in " + frames + " frames");
+                yield return true;
+            }
+        }
+
+        public static IEnumerable<bool> Frames(int frames)
+        {
+            for (int i = 0; i < frames; i++) yield return true;
+        }
+
+        public static object Field(this Game1 game, string name)
+        {
+            return typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+        }
+
+        public static string State(this Game1 game)
+        {
+            return game.Field("State").ToString();
+        }
+    }
+}
