@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Jump_Hero;
 using Xunit;
 
@@ -29,24 +30,30 @@ namespace Jump_Hero.Tests
             }
         }
 
+        static readonly List<Game1> Games = new List<Game1>();
+
         // a fresh save folder for each game started
         public static string SaveFolder;
 
-        public static void Run(Func<Game1, IEnumerable<bool>> script, bool newSaveFolder = true)
+        public static void Run(Func<Game1, VirtualGamePad, IEnumerable<bool>> script, bool newSaveFolder = true)
         {
             if (newSaveFolder || SaveFolder == null)
             {
                 SaveFolder = Directory.CreateTempSubdirectory("jump_hero_").FullName;
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveFolder);
             }
-            using (Game1 game = new Game1())
-            {
-                game.IsFixedTimeStep = false;
-                Driver driver = new Driver(game, script(game));
-                game.Components.Add(driver);
-                game.Run();
-                if (driver.Failure != null) ExceptionDispatchInfo.Capture(driver.Failure).Throw();
-            }
+            // The game is not disposed: its SDL_Quit leaves Mesa's GLX broken for the next game in this
+            // process (a segmentation fault). Only its stand-in pad is detached, and the game is kept
+            // from its finalizer.
+            Game1 game = new Game1();
+            Games.Add(game);
+            game.IsFixedTimeStep = false;
+            VirtualGamePad pad = VirtualGamePad.Attach(game);
+            Driver driver = new Driver(game, script(game, pad));
+            game.Components.Add(driver);
+            try { game.Run(); }
+            finally { pad.Dispose(); }
+            if (driver.Failure != null) ExceptionDispatchInfo.Capture(driver.Failure).Throw();
         }
 
         // runs frames until the condition holds; fails after the given number of frames
@@ -57,6 +64,12 @@ namespace Jump_Hero.Tests
                 if (i >= frames) throw new TimeoutException("condition not met in " + frames + " frames");
                 yield return true;
             }
+        }
+
+        // from the start to the title screen, "PRESS START", with the fade done
+        public static IEnumerable<bool> Title(Game1 game)
+        {
+            return Until(() => game.State() == "Title" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0);
         }
 
         public static IEnumerable<bool> Frames(int frames)

@@ -9,7 +9,7 @@ namespace Jump_Hero.Tests
         public void Game_Loads_Shows_Splash_Then_Title_Press_Start()
         {
             var seen = new List<string>();
-            GameRun.Run(game => Script(game, seen));
+            GameRun.Run((game, pad) => Script(game, seen));
             Assert.Equal(new[] { "Load", "Splash", "Title" }, seen);
         }
 

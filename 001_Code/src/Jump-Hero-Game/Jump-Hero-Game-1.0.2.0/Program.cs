@@ -301,6 +301,7 @@ namespace Jump_Hero {
         {
             using (Game1 game = new Game1())
             {
+                Microsoft.Xna.Framework.Input.VirtualGamePad.Attach(game);
                 game.Run();
             }
         }
