@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Jump_Hero;
 using Xunit;
@@ -35,8 +36,11 @@ namespace Jump_Hero.Tests
         // a fresh save folder for each game started
         public static string SaveFolder;
 
-        public static void Run(Func<Game1, VirtualGamePad, IEnumerable<bool>> script, bool newSaveFolder = true)
+        // answers: the lines typed at the stand-in's console dialogs (none: every dialog is cancelled)
+        public static void Run(Func<Game1, VirtualGamePad, IEnumerable<bool>> script, bool newSaveFolder = true, string answers = "")
         {
+            Console.SetIn(new StringReader(answers));
+            Gamer.SignedInGamers[PlayerIndex.One] = null;
             if (newSaveFolder || SaveFolder == null)
             {
                 SaveFolder = Directory.CreateTempSubdirectory("jump_hero_").FullName;
@@ -77,9 +81,38 @@ namespace Jump_Hero.Tests
             for (int i = 0; i < frames; i++) yield return true;
         }
 
-        public static object Field(this Game1 game, string name)
+        public static object Field(this object owner, string name)
         {
-            return typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+            return owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void SetField(this object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+        }
+
+        // presses a button for a few frames, then lets it go
+        public static IEnumerable<bool> Tap(VirtualGamePad pad, VirtualGamePad.Button button)
+        {
+            pad.Press(button);
+            foreach (var f in Frames(4)) yield return f;
+            pad.Release(button);
+            foreach (var f in Frames(4)) yield return f;
+        }
+
+        // from the start to the title's main menu: Start signs a profile in, Start again loads the save data
+        public static IEnumerable<bool> Menu(Game1 game, VirtualGamePad pad)
+        {
+            foreach (var f in Title(game)) yield return f;
+            foreach (var f in Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in Title(game)) yield return f;
+            foreach (var f in Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in Until(() => !(bool)game.Field("Press_Start") && (bool)game.Field("DataLoaded") && (int)game.Field("SaveGameRequested") == 0)) yield return f;
+        }
+
+        public static string SaveFile
+        {
+            get { return Path.Combine(SaveFolder, "SavedGames", "Jump_Hero_Save", "Jump_Hero_Save.sav"); }
         }
 
         public static string State(this Game1 game)

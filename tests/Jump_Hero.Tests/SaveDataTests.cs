@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace Jump_Hero.Tests
+{
+    public class SaveDataTests
+    {
+        [Fact]
+        public void First_Start_Signs_In_Creates_The_Save_File_And_Shows_The_Menu()
+        {
+            GameRun.Run((game, pad) => GameRun.Menu(game, pad));
+
+            Assert.NotNull(Gamer.SignedInGamers[PlayerIndex.One]);
+            Assert.False(Gamer.SignedInGamers[PlayerIndex.One].IsGuest);
+            XDocument save = XDocument.Load(GameRun.SaveFile);
+            Assert.Equal("true", save.Root.Element("LOCKED").Value);
+            var tables = save.Root.Elements().Where(e => e.Name.LocalName.StartsWith("Score_")).ToList();
+            Assert.Equal(18, tables.Count);
+            foreach (var table in tables)
+            {
+                Assert.Equal(10, table.Elements("score").Count());
+                Assert.All(table.Elements("score"), row => { Assert.Equal("........", row.Element("Name").Value); Assert.Equal("0", row.Element("Score").Value); });
+            }
+        }
+
+        [Fact]
+        public void Second_Start_Loads_Scores_Medals_And_Lock_From_The_Save_File()
+        {
+            var data = new Game1.SaveGameData();
+            foreach (var field in typeof(Game1.SaveGameData).GetFields().Where(f => f.FieldType == typeof(score[])))
+            {
+                var rows = (score[])field.GetValue(data);
+                for (int i = 0; i < rows.Length; i++) rows[i] = new score { Name = "........", Score = 0 };
+            }
+            data.Score_Doomed_3Lives[0] = new score { Name = "ACE", Score = 4321 };
+            data.Medals2[5] = 3;
+            data.LOCKED = false;
+            GameRun.Run((game, pad) => Write_Then_Menu(game, pad, data));
+        }
+
+        IEnumerable<bool> Write_Then_Menu(Game1 game, VirtualGamePad pad, Game1.SaveGameData data)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(GameRun.SaveFile));
+            using (var file = File.Create(GameRun.SaveFile)) new XmlSerializer(typeof(Game1.SaveGameData)).Serialize(file, data);
+
+            foreach (var f in GameRun.Menu(game, pad)) yield return f;
+
+            var table = (score[])game.Field("Highscore").Field("Score_Doomed_3Lives");
+            Assert.Equal("ACE", table[0].Name);
+            Assert.Equal(4321, table[0].Score);
+            Assert.Equal(3, ((int[,])game.Field("Medals"))[2, 5]);
+            Assert.False((bool)game.Field("LOCKED"));
+        }
+
+        [Fact]
+        public void A_Save_File_That_Is_Not_Xml_Gives_Save_Corrupt_And_Press_Start()
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try { GameRun.Run(Corrupt); }
+            finally { Console.SetOut(console); }
+            Assert.Contains("Save Corrupt", output.ToString());
+        }
+
+        IEnumerable<bool> Corrupt(Game1 game, VirtualGamePad pad)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(GameRun.SaveFile));
+            File.WriteAllText(GameRun.SaveFile, "this is not a save file");
+
+            foreach (var f in GameRun.Title(game)) yield return f;
+            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in GameRun.Title(game)) yield return f;
+            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in GameRun.Until(() => game.Field("Error").Field("Title") as string == "Save Corrupt")) yield return f;
+            foreach (var f in GameRun.Until(() => !(bool)game.Field("Error").Field("Show"))) yield return f;
+            foreach (var f in GameRun.Title(game)) yield return f;
+            Assert.True((bool)game.Field("Press_Start"));
+            Assert.False((bool)game.Field("DataLoaded"));
+        }
+    }
+}
