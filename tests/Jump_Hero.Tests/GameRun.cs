@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -108,6 +109,30 @@ namespace Jump_Hero.Tests
             foreach (var f in Title(game)) yield return f;
             foreach (var f in Tap(pad, VirtualGamePad.Button.Start)) yield return f;
             foreach (var f in Until(() => !(bool)game.Field("Press_Start") && (bool)game.Field("DataLoaded") && (int)game.Field("SaveGameRequested") == 0)) yield return f;
+        }
+
+        // writes a save file before the game loads it: every row "........" / 0, then the test's changes
+        public static void WriteSave(Action<Game1.SaveGameData> change)
+        {
+            var data = new Game1.SaveGameData();
+            foreach (var field in typeof(Game1.SaveGameData).GetFields())
+                if (field.GetValue(data) is score[] rows)
+                    for (int i = 0; i < rows.Length; i++) rows[i] = new score { Name = "........", Score = 0 };
+            change(data);
+            Directory.CreateDirectory(Path.GetDirectoryName(SaveFile));
+            using (var file = File.Create(SaveFile)) new XmlSerializer(typeof(Game1.SaveGameData)).Serialize(file, data);
+        }
+
+        // from the title's menu into a game: Play, then the mode picked on the select screen (0 Normal,
+        // 1 Three Lives, 2 Sudden Death), into the jukebox
+        public static IEnumerable<bool> Select_Mode(Game1 game, VirtualGamePad pad, int mode)
+        {
+            foreach (var f in Tap(pad, VirtualGamePad.Button.A)) yield return f;
+            foreach (var f in Until(() => game.State() == "Select" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0)) yield return f;
+            for (int i = 0; i < mode; i++)
+                foreach (var f in Tap(pad, VirtualGamePad.Button.DPadDown)) yield return f;
+            foreach (var f in Tap(pad, VirtualGamePad.Button.A)) yield return f;
+            foreach (var f in Until(() => game.State() == "Play" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0)) yield return f;
         }
 
         public static string SaveFile

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -34,22 +33,17 @@ namespace Jump_Hero.Tests
         [Fact]
         public void Second_Start_Loads_Scores_Medals_And_Lock_From_The_Save_File()
         {
-            var data = new Game1.SaveGameData();
-            foreach (var field in typeof(Game1.SaveGameData).GetFields().Where(f => f.FieldType == typeof(score[])))
-            {
-                var rows = (score[])field.GetValue(data);
-                for (int i = 0; i < rows.Length; i++) rows[i] = new score { Name = "........", Score = 0 };
-            }
-            data.Score_Doomed_3Lives[0] = new score { Name = "ACE", Score = 4321 };
-            data.Medals2[5] = 3;
-            data.LOCKED = false;
-            GameRun.Run((game, pad) => Write_Then_Menu(game, pad, data));
+            GameRun.Run(Write_Then_Menu);
         }
 
-        IEnumerable<bool> Write_Then_Menu(Game1 game, VirtualGamePad pad, Game1.SaveGameData data)
+        IEnumerable<bool> Write_Then_Menu(Game1 game, VirtualGamePad pad)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(GameRun.SaveFile));
-            using (var file = File.Create(GameRun.SaveFile)) new XmlSerializer(typeof(Game1.SaveGameData)).Serialize(file, data);
+            GameRun.WriteSave(data =>
+            {
+                data.Score_Doomed_3Lives[0] = new score { Name = "ACE", Score = 4321 };
+                data.Medals2[5] = 3;
+                data.LOCKED = false;
+            });
 
             foreach (var f in GameRun.Menu(game, pad)) yield return f;
 
