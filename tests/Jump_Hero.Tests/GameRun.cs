@@ -123,12 +123,14 @@ namespace Jump_Hero.Tests
             using (var file = File.Create(SaveFile)) new XmlSerializer(typeof(Game1.SaveGameData)).Serialize(file, data);
         }
 
-        // from the title's menu into a game: Play, then the mode picked on the select screen (0 Normal,
-        // 1 Three Lives, 2 Sudden Death), into the jukebox
-        public static IEnumerable<bool> Select_Mode(Game1 game, VirtualGamePad pad, int mode)
+        // from the title's menu into a game: Play, then the players and the mode picked on the select
+        // screen (0 Normal, 1 Three Lives, 2 Sudden Death), into the jukebox
+        public static IEnumerable<bool> Select_Mode(Game1 game, VirtualGamePad pad, int mode, int players = 1)
         {
             foreach (var f in Tap(pad, VirtualGamePad.Button.A)) yield return f;
             foreach (var f in Until(() => game.State() == "Select" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0)) yield return f;
+            for (int i = 1; i < players; i++)
+                foreach (var f in Tap(pad, VirtualGamePad.Button.DPadRight)) yield return f;
             for (int i = 0; i < mode; i++)
                 foreach (var f in Tap(pad, VirtualGamePad.Button.DPadDown)) yield return f;
             foreach (var f in Tap(pad, VirtualGamePad.Button.A)) yield return f;
