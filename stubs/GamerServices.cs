@@ -6,9 +6,9 @@ using System.Threading.Tasks;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
-    public enum MessageBoxIcon { None, Error, Warning, Alert }
+    public enum MessageBoxIcon { Warning, Alert }
 
-    public enum NotificationPosition { TopLeft, TopCenter, TopRight, CenterLeft, Center, CenterRight, BottomLeft, BottomCenter, BottomRight }
+    public enum NotificationPosition { BottomCenter }
 
     public class GamerPrivileges
     {

@@ -22,7 +22,6 @@ namespace Microsoft.Xna.Framework.Media
     public class VideoPlayer
     {
         public MediaState State { get; private set; }
-        public bool IsLooped;
         public System.TimeSpan PlayPosition { get { return System.TimeSpan.Zero; } }
 
         public void Play(Video video) { State = MediaState.Playing; }
@@ -39,7 +38,6 @@ namespace Microsoft.Xna.Framework.Media
     public class VisualizationData
     {
         public float[] Frequencies { get; } = new float[256];
-        public float[] Samples { get; } = new float[256];
     }
 
     public static class MediaPlayerVisualization

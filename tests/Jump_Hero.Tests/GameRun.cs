@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
-using Jump_Hero;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -38,15 +37,12 @@ namespace Jump_Hero.Tests
         public static string SaveFolder;
 
         // answers: the lines typed at the stand-in's console dialogs (none: every dialog is cancelled)
-        public static void Run(Func<Game1, VirtualGamePad, IEnumerable<bool>> script, bool newSaveFolder = true, string answers = "")
+        public static void Run(Func<Game1, VirtualGamePad, IEnumerable<bool>> script, string answers = "")
         {
             Console.SetIn(new StringReader(answers));
             Gamer.SignedInGamers[PlayerIndex.One] = null;
-            if (newSaveFolder || SaveFolder == null)
-            {
-                SaveFolder = Directory.CreateTempSubdirectory("jump_hero_").FullName;
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveFolder);
-            }
+            SaveFolder = Directory.CreateTempSubdirectory("jump_hero_").FullName;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveFolder);
             // The game is not disposed: its SDL_Quit leaves Mesa's GLX broken for the next game in this
             // process (a segmentation fault). Only its stand-in pad is detached, and the game is kept
             // from its finalizer.
@@ -61,6 +57,17 @@ namespace Jump_Hero.Tests
             if (driver.Failure != null) ExceptionDispatchInfo.Capture(driver.Failure).Throw();
         }
 
+        // what the stand-in's dialogs printed while the game ran
+        public static string Printed(Func<Game1, VirtualGamePad, IEnumerable<bool>> script, string answers = "")
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try { Run(script, answers); }
+            finally { Console.SetOut(console); }
+            return output.ToString();
+        }
+
         // runs frames until the condition holds; fails after the given number of frames
         public static IEnumerable<bool> Until(Func<bool> condition, int frames = 1200)
         {
@@ -71,10 +78,16 @@ namespace Jump_Hero.Tests
             }
         }
 
+        // the game shows this state, with no fade under way
+        public static bool Settled(this Game1 game, string state)
+        {
+            return game.State() == state && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0;
+        }
+
         // from the start to the title screen, "PRESS START", with the fade done
         public static IEnumerable<bool> Title(Game1 game)
         {
-            return Until(() => game.State() == "Title" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0);
+            return Until(() => game.Settled("Title"));
         }
 
         public static IEnumerable<bool> Frames(int frames)
@@ -128,13 +141,13 @@ namespace Jump_Hero.Tests
         public static IEnumerable<bool> Select_Mode(Game1 game, VirtualGamePad pad, int mode, int players = 1)
         {
             foreach (var f in Tap(pad, VirtualGamePad.Button.A)) yield return f;
-            foreach (var f in Until(() => game.State() == "Select" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0)) yield return f;
+            foreach (var f in Until(() => game.Settled("Select"))) yield return f;
             for (int i = 1; i < players; i++)
                 foreach (var f in Tap(pad, VirtualGamePad.Button.DPadRight)) yield return f;
             for (int i = 0; i < mode; i++)
                 foreach (var f in Tap(pad, VirtualGamePad.Button.DPadDown)) yield return f;
             foreach (var f in Tap(pad, VirtualGamePad.Button.A)) yield return f;
-            foreach (var f in Until(() => game.State() == "Play" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0)) yield return f;
+            foreach (var f in Until(() => game.Settled("Play"))) yield return f;
         }
 
         public static string SaveFile

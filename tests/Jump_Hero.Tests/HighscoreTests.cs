@@ -65,12 +65,8 @@ namespace Jump_Hero.Tests
         [Fact]
         public void Trial_Version_Asks_No_Name_And_Keeps_The_Table()
         {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try { GameRun.Run(Trial_Version); }
-            finally { Console.SetOut(console); }
-            Assert.DoesNotContain("NEW HIGHSCORE!", output.ToString());
+            string printed = GameRun.Printed(Trial_Version);
+            Assert.DoesNotContain("NEW HIGHSCORE!", printed);
         }
 
         IEnumerable<bool> Trial_Version(Game1 game, VirtualGamePad pad)
@@ -108,7 +104,7 @@ namespace Jump_Hero.Tests
             foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.DPadDown)) yield return f;
             foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.DPadDown)) yield return f;
             foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.A)) yield return f;
-            foreach (var f in GameRun.Until(() => game.State() == "Highscores" && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0)) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Highscores"))) yield return f;
 
             var highscore = game.Field("Highscore");
             Action<int, int> shows = (track, mode) =>

@@ -16,22 +16,13 @@ namespace Jump_Hero.Tests
     {
         static IEnumerable<bool> Tap(VirtualGamePad pad, Button button) { return GameRun.Tap(pad, button); }
 
-        static bool Settled(Game1 game, string state)
-        {
-            return game.State() == state && (int)game.Field("Fade") == 0 && (int)game.Field("Fade_Target") == 0;
-        }
-
         static string Voice(Game1 game) { return ((Cue)game.Field("VoiceOverSecondaryCue")).Name; }
 
         [Fact]
         public void Title_Menu_Wraps_Switches_Music_Keeps_Free_Run_Locked_Answers_Unlock_And_Goes_Back()
         {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try { GameRun.Run(Title_Menu); }
-            finally { Console.SetOut(console); }
-            Assert.Contains("MESSAGE FOR PLAYER 1", output.ToString());
+            string printed = GameRun.Printed(Title_Menu);
+            Assert.Contains("MESSAGE FOR PLAYER 1", printed);
             Assert.True(Guide.IsTrialMode);
         }
 
@@ -49,7 +40,7 @@ namespace Jump_Hero.Tests
             foreach (var f in Tap(pad, Button.A)) yield return f;
             Assert.Equal("09_CompleteTheTutorial", Voice(game));
             foreach (var f in GameRun.Frames(20)) yield return f;
-            Assert.True(Settled(game, "Title"));
+            Assert.True(game.Settled("Title"));
 
             // Music off, then on
             foreach (var f in Tap(pad, Button.DPadDown)) yield return f;
@@ -93,9 +84,9 @@ namespace Jump_Hero.Tests
             foreach (var f in Tap(pad, Button.DPadDown)) yield return f;
             foreach (var f in Tap(pad, Button.DPadDown)) yield return f;
             foreach (var f in Tap(pad, Button.A)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Highscores"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Highscores"))) yield return f;
             foreach (var f in Tap(pad, Button.B)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Title"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Title"))) yield return f;
             images = ((System.Collections.IEnumerable)game.Field("MenuItem")).Cast<object>().Select(i => i.Field("Image")).ToList();
             Assert.Equal(5, images.Count);
             Assert.DoesNotContain(game.Field("image_menu_buygame"), images);
@@ -112,7 +103,7 @@ namespace Jump_Hero.Tests
             GameRun.WriteSave(data => data.LOCKED = false);
             foreach (var f in GameRun.Menu(game, pad)) yield return f;
             foreach (var f in Tap(pad, Button.A)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Select"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Select"))) yield return f;
             Assert.False((bool)game.Field("Tutorial").Field("Active"));
 
             foreach (var f in Tap(pad, Button.DPadLeft)) yield return f;
@@ -134,15 +125,15 @@ namespace Jump_Hero.Tests
             Assert.Equal(1, (int)game.Field("Players"));
             foreach (var f in Tap(pad, Button.A)) yield return f;
             foreach (var f in GameRun.Frames(20)) yield return f;
-            Assert.True(Settled(game, "Select"));
+            Assert.True(game.Settled("Select"));
 
             foreach (var f in Tap(pad, Button.B)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Title"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Title"))) yield return f;
             foreach (var f in Tap(pad, Button.A)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Select"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Select"))) yield return f;
             foreach (var f in Tap(pad, Button.DPadUp)) yield return f;
             foreach (var f in Tap(pad, Button.Start)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Play"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Play"))) yield return f;
             Assert.Equal("Sudden_Death", game.Field("Mode").ToString());
             Assert.Equal(0, (int)game.Field("Man").Field("Lives"));
         }
@@ -179,10 +170,10 @@ namespace Jump_Hero.Tests
             foreach (var f in GameRun.Frames(10)) yield return f;
             Assert.Equal(5, (int)juke.Field("Num"));
             foreach (var f in Tap(pad, Button.B)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Select"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Select"))) yield return f;
 
             foreach (var f in Tap(pad, Button.A)) yield return f;
-            foreach (var f in GameRun.Until(() => Settled(game, "Play"))) yield return f;
+            foreach (var f in GameRun.Until(() => game.Settled("Play"))) yield return f;
             juke = game.Field("Juke");
             foreach (var f in Tap(pad, Button.DPadDown)) yield return f;
             foreach (var f in GameRun.Frames(10)) yield return f;

@@ -57,12 +57,8 @@ namespace Jump_Hero.Tests
         [Fact]
         public void A_Save_File_That_Is_Not_Xml_Gives_Save_Corrupt_And_Press_Start()
         {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try { GameRun.Run(Corrupt); }
-            finally { Console.SetOut(console); }
-            Assert.Contains("Save Corrupt", output.ToString());
+            string printed = GameRun.Printed(Corrupt);
+            Assert.Contains("Save Corrupt", printed);
         }
 
         IEnumerable<bool> Corrupt(Game1 game, VirtualGamePad pad)
