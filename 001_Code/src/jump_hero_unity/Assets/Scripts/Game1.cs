@@ -364,7 +364,7 @@ namespace Jump_Hero
             {
                 float y = 210 + i * 40;
                 spriteBatch.DrawString(Font, (i + 1).ToString() + ".", new Vector2(Highscore.Column2Position, y), Text_Color);
-                spriteBatch.DrawString(Font, Highscore.Display[i] ?? "", new Vector2(Highscore.Column3Position, y), Text_Color);
+                spriteBatch.DrawString(Font, Highscore.Display[i], new Vector2(Highscore.Column3Position, y), Text_Color);
                 spriteBatch.DrawString(Font, Table[i].Score.ToString("0000000"), new Vector2(Highscore.Column4Position, y), Text_Color, 0, new Vector2(Font.MeasureString("0000000").X, 0), 1, SpriteEffects.None, 0);
             }
 
