@@ -150,6 +150,15 @@ namespace Jump_Hero.Tests
             foreach (var f in Until(() => game.Settled("Play"))) yield return f;
         }
 
+        // from the jukebox: X plays the song, and without jumping the man runs until he falls
+        public static IEnumerable<bool> Play_Until_Fall(Game1 game, VirtualGamePad pad)
+        {
+            foreach (var f in Until(() => (bool)game.Field("Builder").Field("Practice") && (int)game.Field("Fade") == 0)) yield return f;
+            foreach (var f in Tap(pad, VirtualGamePad.Button.X)) yield return f;
+            foreach (var f in Until(() => (bool)game.Field("Lose"), 2400)) yield return f;
+            foreach (var f in Frames(30)) yield return f;
+        }
+
         public static string SaveFile
         {
             get { return Path.Combine(SaveFolder, "SavedGames", "Jump_Hero_Save", "Jump_Hero_Save.sav"); }

@@ -24,10 +24,7 @@ namespace Jump_Hero.Tests
         // plays the song from the jukebox without jumping until the man falls, then X for the highscores
         static IEnumerable<bool> Fall_Then_X(Game1 game, VirtualGamePad pad)
         {
-            foreach (var f in GameRun.Until(() => (bool)game.Field("Builder").Field("Practice") && (int)game.Field("Fade") == 0)) yield return f;
-            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.X)) yield return f;
-            foreach (var f in GameRun.Until(() => (bool)game.Field("Lose"), 2400)) yield return f;
-            foreach (var f in GameRun.Frames(30)) yield return f;
+            foreach (var f in GameRun.Play_Until_Fall(game, pad)) yield return f;
             foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.X)) yield return f;
         }
 

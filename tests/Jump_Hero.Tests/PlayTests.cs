@@ -143,10 +143,7 @@ namespace Jump_Hero.Tests
             for (int player = 0; player < 2; player++)
             {
                 Assert.Equal(player, (int)game.Field("Current_Player"));
-                foreach (var f in GameRun.Until(() => (bool)game.Field("Builder").Field("Practice") && (int)game.Field("Fade") == 0)) yield return f;
-                foreach (var f in Tap(pad, Button.X)) yield return f;
-                foreach (var f in GameRun.Until(() => (bool)game.Field("Lose"), 2400)) yield return f;
-                foreach (var f in GameRun.Frames(30)) yield return f;
+                foreach (var f in GameRun.Play_Until_Fall(game, pad)) yield return f;
                 if (player == 0) foreach (var f in Tap(pad, Button.X)) yield return f;
                 if (player == 0) foreach (var f in GameRun.Until(() => !(bool)game.Field("Lose"))) yield return f;
             }
