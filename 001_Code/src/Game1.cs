@@ -112,6 +112,7 @@ namespace Jump_Hero
                         if (!Storage_Container.FileExists(Filename))
                         {
                             Stream Stream2 = Storage_Container.CreateFile(Filename);
+                            Stream2.Close();
 
                             Create_Set();
                             SaveGameRequested = 30;

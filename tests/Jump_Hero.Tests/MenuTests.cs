@@ -66,6 +66,20 @@ namespace Jump_Hero.Tests
         }
 
         [Fact]
+        public void Title_Fire_Burns_Through_Its_Colours_In_Slow_Motion()
+        {
+            GameRun.Run(Slow_Fire);
+        }
+
+        IEnumerable<bool> Slow_Fire(Game1 game, VirtualGamePad pad)
+        {
+            foreach (var f in GameRun.Title(game)) yield return f;
+            game.Field("Builder").SetField("Slo_On", true);
+            foreach (var f in GameRun.Frames(120)) yield return f;
+            Assert.Contains(((System.Collections.IList)game.Field("Fire")).Cast<object>(), fire => (int)fire.Field("Colour") > 0);
+        }
+
+        [Fact]
         public void The_Buy_Item_Is_Listed_Only_In_Trial_Mode()
         {
             try { GameRun.Run(Trial_Then_Paid); }

@@ -17,6 +17,8 @@ namespace Jump_Hero.Tests
         {
             GameRun.Run((game, pad) => GameRun.Menu(game, pad));
 
+            // the empty file made before the first save is not left open
+            Assert.DoesNotContain(Directory.GetFiles("/proc/self/fd"), fd => (new FileInfo(fd).LinkTarget ?? "").StartsWith(GameRun.SaveFile));
             Assert.NotNull(Gamer.SignedInGamers[PlayerIndex.One]);
             Assert.False(Gamer.SignedInGamers[PlayerIndex.One].IsGuest);
             XDocument save = XDocument.Load(GameRun.SaveFile);

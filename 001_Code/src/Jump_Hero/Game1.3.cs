@@ -457,7 +457,7 @@ namespace Jump_Hero
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
             for (int i = 0; i < Firecracker.Count; i++)
             {
-                if (Firecracker[i].Active && Firecracker[i].Timer == 0)
+                if (Firecracker[i].Active && Firecracker[i].Timer <= 0)
                     spriteBatch.Draw(Firecracker[i].Image, Firecracker[i].Position, null, Color.Lerp(Firecracker[i].Color1, Firecracker[i].Color2, Firecracker[i].Life / Firecracker[i].Life_Max), MathHelper.ToRadians(Firecracker[i].Rotation), new Vector2(Firecracker[i].Image.Width / 2, Firecracker[i].Image.Height / 2), 1, SpriteEffects.None, 0);
             }
             spriteBatch.End();

@@ -223,7 +223,7 @@ namespace Jump_Hero
                             }
                             else if (Tutorial.Gap_Width < Tutorial.Gap_Width_Max)
                             {
-                                Builder.Y = MyMath.GetRandomInteger((int)MathHelper.Lerp(11, 6, Tutorial.Grad_Height / Tutorial.Grad_Height_Max), 17);
+                                Builder.Y = MyMath.GetRandomInteger((int)MathHelper.Lerp(11, 6, Tutorial.Gap_Width / Tutorial.Gap_Width_Max), 17);
                                 Builder.Size = 14;
                                 if (MyMath.GetRandomInteger(0, (int)MathHelper.Lerp(10, 5, Tutorial.Gap_Width / Tutorial.Gap_Width_Max)) == 0)
                                     Builder.Gap = (int)MathHelper.Lerp(1, MyMath.GetRandomInteger(2, (int)(Speed / 2)), Tutorial.Gap_Width / Tutorial.Gap_Width_Max);

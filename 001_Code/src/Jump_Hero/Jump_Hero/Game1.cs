@@ -508,7 +508,7 @@ namespace Jump_Hero
                     if (Tutorial.Stage > 1)
                     {
                         if (Tutorial.Fade2 < Tutorial.Fade_Speed)
-                            spriteBatch.Draw(image_tutorial[2], new Vector2(640, 360), null, Color.White * MathHelper.Lerp(0, 1f, Tutorial.Fade2 / Tutorial.Fade_Speed), 0, new Vector2(image_tutorial[2].Width / 2, image_tutorial[1].Height / 2), MathHelper.Lerp(4, 1, Tutorial.Fade2 / Tutorial.Fade_Speed), SpriteEffects.None, 0);
+                            spriteBatch.Draw(image_tutorial[2], new Vector2(640, 360), null, Color.White * MathHelper.Lerp(0, 1f, Tutorial.Fade2 / Tutorial.Fade_Speed), 0, new Vector2(image_tutorial[2].Width / 2, image_tutorial[2].Height / 2), MathHelper.Lerp(4, 1, Tutorial.Fade2 / Tutorial.Fade_Speed), SpriteEffects.None, 0);
                         else
                         {
                             if (Tutorial.Stage == 2 && Tutorial.Cue_Stage3 || Tutorial.Stage == 3)

@@ -44,7 +44,7 @@ namespace Jump_Hero
                 if (Fire[i].Colour < 4)
                 {
                     if (Builder.Slo_On) Fire[i].Counter += 1f / Builder.Slo_Speed; else Fire[i].Counter++;
-                    if (Fire[i].Counter == Fire[i].Life_Max / 5f) { Fire[i].Counter = 0; Fire[i].Colour++; }
+                    if (Fire[i].Counter >= Fire[i].Life_Max / 5f) { Fire[i].Counter = 0; Fire[i].Colour++; }
                 }
                 if (!Lose && State == state.Play)
                 {
