@@ -1,7 +1,6 @@
-#region Using Statements
-using System.IO.IsolatedStorage;
+using System;
 using System.Collections.Generic;
-using System.Xml.Serialization;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -10,686 +9,524 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
-#endregion
+using System.Xml.Serialization;
 
 namespace Jump_Hero
 {
     /// <summary>
     /// This is the main type for your game
     /// </summary>
-
-
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
+        GraphicsDeviceManager graphics;
+        SpriteBatch spriteBatch;
+
+        //Storage
+        private GamePadState Control;
+        private state State = state.Load; private state TargetState;
+        private error Error = new error();
+        SpriteFont Font;
+        SpriteFont Font_Wow;
+        SpriteFont Font_Num;
+        private bool DataLoaded;
+        private StorageDevice Storage_Device;
+        private StorageContainer Storage_Container;
+        private IAsyncResult Selector_Result;
+        private IAsyncResult Container_Result;
+        private bool StorageDeviceSelected;
+        private int SaveGameRequested;
+        private string File_Name = "Jump_Hero_Save";
+        private highscore Highscore = new highscore(false);
+        private SaveGameData savegamedata = new SaveGameData();
+
+        //Video
+        private AudioCategory Volume;
+
+        //Audio
+        private AudioEngine MyAudioEngine;
+        private WaveBank MyWaveBank;
+        private SoundBank MySoundBank;
+        private Cue Slo_Sound;
+
+        
+        //Textures
+        private Texture2D image_title;
+        private Texture2D image_box;
+        private Texture2D image_sdg_bar;
+        private Texture2D image_mirovia_logo;
+        private Texture2D image_mirovia_coin;
+        private Texture2D image_control_a;
+        private Texture2D image_control_b;
+        private Texture2D image_control_x;
+        private Texture2D image_control_y;
+        private Texture2D image_control_back;
+        private Texture2D image_menu_pointer;
+        private Texture2D videoTexture;
+        private Texture2D image_upsell;
+
+        //Booleans
+        private bool Back_Pressed;
+        private bool Start_Pressed;
+        private bool A_Pressed;
+        private bool B_Pressed;
+        private bool X_Pressed;
+        private bool Y_Pressed;
+        private bool Move_Pressed;
+        private bool I_Bought_The_Game;
+
+        //Integers
+        private int Primary_Pad;
+        private int Secondary_Pad;
+        private int Fade;
+        private int Fade_Target;
+        private int Splash_Counter;
+        private int Menu_Selection;
+
+        //Float
+        private float Pulse;
+        private float Coin;
+
+        //Sound
+        private Cue CurrentSayCue;
+        private Cue VoiceCue;
+        private Cue VoiceOverSecondaryCue;
+
+        // title
+        private bool Press_Start = true;
+        private int Load_Wait = 3;
+        private int Fade_Speed = 15;
+        private string[] Menu_Items = { "Play", "How To Play", "Music", "AldaTia", "Unlock Full Game" };
+        private Color Text_Color = Color.White;
+
+        // video
+        private Microsoft.Xna.Framework.Media.Video video;
+        private VideoPlayer player = new VideoPlayer();
+        private bool Music_Is_On = true;
+        private bool LOCKED;
+
+        // game
+        private bool Uses_Data = true;
+        private bool Pause;
+        private bool Guide_Paused;
+        private bool Lose;
+        private bool Free_Run;
+        private bool Right_Stick_Pressed;
+        private bool Speed_Alternate;
+        private bool Title_Boom;
+        private bool Enter_Highscores;
+        private bool Song_Complete;
+        private bool Reset_Speed;
+        private bool Tag_Failed;
+        private bool A_Pressed_2;
+        private bool A_Override;
+        private GameMode Mode;
+
+        private float Back;
+        private float ForegroundOffset;
+        private float Shake_Y;
+        private float Help_Fade_Max = 10;
+        private float Sel_Y;
+        private float Sel_Target_Y;
+        private float Speed;
+        private float Help_Fade;
+        private float Danger;
+        public float Lose_Fade;
+
+        private int Score;
+        private int Screen_Shake;
+        private int Shake_Amount;
+        private int Leader_Score;
+        private int Players;
+        private int Current_Player;
+        private int Practice_Rot;
+        private int Sel_Offset = 50;
+        private int Sel_Num;
+        private int Track_Num;
+        private int Menu_Delay;
+        private int Hazzard_Level;
+        private int Title_Firecracker;
+        private int Speed_Min;
+        private int Speed_Max;
+        private int Tag_Show;
+        private int Tag_Delay;
+        private int Long_Jump_Counter;
+        //Vectors
+        private Vector2[] Sel_Pos;
+
+        //Textures
+        private Texture2D image_tile;
+        private Texture2D image_ball;
+        private Texture2D image_ball_on;
+        private Texture2D image_glow_big;
+        private Texture2D image_star;
+        private Texture2D image_star_small;
+        private Texture2D image_renderTarget;
+        private Texture2D image_renderTarget2;
+        private Texture2D image_leader;
+        private Texture2D image_go;
+        private Texture2D image_hazzard;
+        private Texture2D image_score_back;
+        private Texture2D image_score_front;
+        private Texture2D image_spike;
+        private Texture2D image_spike_on;
+        private Texture2D image_boom;
+        private Texture2D image_light;
+        private Texture2D image_stunt_help;
+        private Texture2D image_sun;
+        private Texture2D image_fly_top;
+        private Texture2D image_glow_red;
+        private Texture2D image_glow_white;
+        private Texture2D image_glow_blue;
+        private Texture2D image_glow_green;
+        private Texture2D image_glow_purple;
+        private Texture2D image_glow_yellow;
+        private Texture2D image_laser;
+        private Texture2D image_life;
+        private Texture2D image_man_slide;
+        private Texture2D image_defeat_nemesis;
+        private Texture2D image_menu_play;
+        private Texture2D image_menu_leaders;
+        private Texture2D image_menu_musicon;
+        private Texture2D image_menu_musicoff;
+        private Texture2D image_menu_hardcore;
+        private Texture2D image_menu_buygame;
+        private Texture2D image_menu_mirovia;
+        private Texture2D image_title2;
+        private Texture2D image_collect;
+
+        private Texture2D image_select;
+        private Texture2D image_sel_back;
+        private Texture2D image_juke_top;
+        private Texture2D image_tile_white;
+        private Texture2D image_dot;
+        private Texture2D image_wing;
+        private Texture2D image_fire;
+        private Texture2D image_glass;
+        private Texture2D image_sun_help;
+        private Texture2D image_dive_move;
+        private Texture2D image_tutorial_on_off;
+        private Texture2D image_select_top;
+        private Texture2D image_glow_angel;
+        private Texture2D image_foreground_white;
+        private Texture2D image_man_punch;
+        private Texture2D image_man_upper;
+        private Texture2D image_man_kick;
+        private Texture2D image_boss_life;
+        private Texture2D image_pane;
+        private Texture2D image_check;
+        private Texture2D image_epic;
+        private Texture2D image_epic_jump;
+        private Texture2D image_boss_stand;
+        private Texture2D image_boss_hit_upper;
+        private Texture2D image_boss_jump_up;
+        private Texture2D image_boss_jump_down;
+        private Texture2D image_boss_kneel;
+        private Texture2D image_boss_hit_punch;
+        private Texture2D image_life_star;
+        private Texture2D image_jump_line;
+        private Texture2D image_foreground_white_3;
+        private Texture2D image_foreground_white_4;
+        private Texture2D image_speed_back;
+        private Texture2D image_speed_arrow;
+        private Texture2D image_speed_front;
+        private Texture2D image_hazzard_level;
+        private Texture2D image_hazzard_name;
+        private Texture2D image_remove_locks;
+        private Texture2D image_right_stick;
+        private Texture2D image_free_controls;
+        private Texture2D image_leaders;
+        private Texture2D image_roof_jump;
+        private Texture2D image_rain;
+        private Texture2D image_lightning;
+        private Texture2D image_ship;
+        private Texture2D image_bubble;
+        private Texture2D image_smog;
+        private Texture2D image_leaf;
+        private Texture2D image_unlock_music;
+        private Texture2D image_long;
+        private Texture2D image_num_back;
+        private Texture2D image_long_jump;
+        private Texture2D image_tutorial3_up_solid;
+        private Texture2D image_tutorial3_up_trans;
+        private Texture2D image_tutorial3_all;
+        private Texture2D image_hold_a;
+        private Texture2D image_jump;
+        private Texture2D image_lock;
+        private Texture2D image_double_jump;
+        private Texture2D image_tutorial_glass;
+        private Texture2D image_glide;
+        private Texture2D image_man_roll;
+        private Texture2D image_dive;
+        private Texture2D image_hazzard_help;
+        private Texture2D image_roof_help;
+        private Texture2D image_dive_help;
+        private Texture2D image_danger;
+        private Texture2D image_unlock;
+        private Texture2D image_unlock_2;
+        private Texture2D[] image_covers = new Texture2D[36];
+        RenderTarget2D renderTarget;
+        RenderTarget2D renderTarget2;
+
+        //integers
+        private int Pause_Counter;
+
+        // Varaiables
+        private Song Music_Title;
+        private string[] Titles = { "A Killer's Dream",
+                                    "Crisis Nuclear Holocaust",
+                                    "Mirror",
+                                    "Advanced Rock Paper Scissors",
+                                    "Arrow Run",
+                                    "Bed Time Nursery Rhymes",
+                                    "Blow",
+                                    "Cassie's Corner",
+                                    "Drop Zone",
+                                    "Head Shot",
+                                    "Head Shot 2",
+                                    "Head Shot Z",
+                                    "The Secret To The Perfect Pickup Line",
+                                    "Reef Rave",
+                                    "The Drinking Game",
+                                    "The Headsman",
+                                    "Wacky Water Fun",
+                                    "War: The Card Game Advanced",
+                                    "Who Did I Date Last Night?",
+                                    "Don't Be Nervous Talking To Girls",
+                                    "Hotel Danger",
+                                    "Boom Chick Chick",
+                                    "Mind Warp",
+                                    "Murder On Snake Road",
+                                    "Asylum",
+                                    "Hockey Fights",
+                                    "Toad Man's Bizarre Quest",
+                                    "Catch Me If You Can",
+                                    "Johnny's Minefield",
+                                    "Johnny's Skydiving Lessons",
+                                    "Ranger",
+                                    "Try Not To Fart",
+                                    "RAID",
+                                    "So Many Girls So Little Time",
+                                    "Game 35",
+                                    "Outbreak On Uranus"};
 
 
+        //Lists
+        private List<GroundTile> Tile = new List<GroundTile>();
+        private List<StarParticle> Star = new List<StarParticle>();
+        private List<Banner> Wow = new List<Banner>();
+        private List<FloatingText> Text = new List<FloatingText>();
+        private List<laser> Laser = new List<laser>();
+        private List<laserset> Laserset = new List<laserset>();
+        private List<firecracker> Firecracker = new List<firecracker>();
+        private List<Burst> Boom = new List<Burst>();
+        private List<light> Light = new List<light>();
+        private List<LifeIcon> Life = new List<LifeIcon>();
+        private List<menuitem> MenuItem = new List<menuitem>();
+        private List<DotSprite> Dot = new List<DotSprite>();
+        private List<FireSprite> Fire = new List<FireSprite>();
+        private List<PaneSprite> Pane = new List<PaneSprite>();
+        private List<glass> Glass = new List<glass>();
+        private List<string> Say_Cue = new List<string>();
+        private List<life_chain> Life_Chain = new List<life_chain>();
+        private List<RainDrop> Rain = new List<RainDrop>();
+        private List<bubble> Bubble = new List<bubble>();
+        private List<SmogCloud> Smog = new List<SmogCloud>();
+        private List<LeafSprite> Leaf = new List<LeafSprite>();
+        private List<death> Death = new List<death>();
+        //Objects
+        private Player Man = new Player();
+        private laser_control Laser_Control = new laser_control();
+        private xtra_life Xtra_Life = new xtra_life();
+        private xtra_life L_Add = new xtra_life();
+        private nemesis Nemesis = new nemesis();
+        private builder Builder = new builder();
+        private JukeboxMenu Juke = new JukeboxMenu();
+        private tutorial Tutorial = new tutorial();
+        private AmbientEffects VisualEffects = new AmbientEffects();
+        private trophy Trophy = new trophy();
+        private LetterSlot CurrentLetter = new LetterSlot();
+        private l_stream L_Stream = new l_stream();
 
+        //arrays
+        private Texture2D[] image_man_run = new Texture2D[15];
+        private Texture2D[] image_man_jump = new Texture2D[20];
+        private Texture2D[] image_man_fly = new Texture2D[15];
+        private Texture2D[] image_background = new Texture2D[8];
+        private Texture2D[] image_foreground = new Texture2D[8];
+        private Texture2D[] image_sel = new Texture2D[3];
+        private Texture2D[] image_num = new Texture2D[9];
+        private Texture2D[] image_juke = new Texture2D[6];
+        private Texture2D[] image_tutorial = new Texture2D[3];
+        private Texture2D[] image_trophy = new Texture2D[5];
+        private Texture2D[] image_trophy_small = new Texture2D[5];
+        private Texture2D[] image_letters = new Texture2D[8];
+        private Texture2D[] image_lettersb = new Texture2D[8];
+        private Song[] Music = new Song[6];
+        private Color[] Player_Colour = new Color[9] { Color.LightCoral, Color.Yellow, Color.SkyBlue, Color.LightGreen, Color.Violet, Color.Orange, Color.Cyan, Color.Pink, Color.White };
+        private track[] Track = new track[6];
+        private int[] Score_Best = new int[9];
+        private bool[] Nemesis_Fight = new bool[9];
+        private bool[] Wow_Spot = new bool[10];
+        private Color[] Fire_Color = new Color[5] { Color.White, Color.Yellow, Color.Orange, Color.Red, Color.Transparent };
+        private VisualizationData Visualization = new VisualizationData();
+        private int[,] Medals = new int[6, 8];
+        private help_float Help_Float = new help_float();
+        private float[] Wow_Y;
+        private List<Barrier> Obstacles = new List<Barrier>();
+        private lax_stream Lax_Stream = new lax_stream();
 
-
-
-        #region Textures
-
-
-
-
-
-        private void Load()
+        public Game1()
         {
-            if (Load_Wait > 0)
-            {
-                Load_Wait -= 1;
-            }
-            else
-            {
-                video = Content.Load<Video>("video");
-
-                Music_Title = Content.Load<Song>("music/annihilation");
-
-                image_epic = Content.Load<Texture2D>("epic");
-                image_epic_jump = Content.Load<Texture2D>("epic_jump");
-                image_defeat_nemesis = Content.Load<Texture2D>("defeat_nemesis");
-                image_collect = Content.Load<Texture2D>("collect");
-                image_unlock_music = Content.Load<Texture2D>("unlock_music");
-                image_unlock = Content.Load<Texture2D>("unlock");
-                image_unlock_2 = Content.Load<Texture2D>("unlock_2");
-                image_remove_locks = Content.Load<Texture2D>("remove_locks");
-                image_tutorial_on_off = Content.Load<Texture2D>("tutorial_on_off");
-                image_lock = Content.Load<Texture2D>("lock");
-                image_danger = Content.Load<Texture2D>("danger");
-                image_jump = Content.Load<Texture2D>("jump");
-                image_hold_a = Content.Load<Texture2D>("hold_a");
-                image_roof_help = Content.Load<Texture2D>("roof_help");
-                image_dive_help = Content.Load<Texture2D>("dive_help");
-                image_dive_move = Content.Load<Texture2D>("dive_move");
-                image_hazzard_help = Content.Load<Texture2D>("hazzard_help");
-                image_dive = Content.Load<Texture2D>("dive");
-                image_man_roll = Content.Load<Texture2D>("man/roll");
-                image_glide = Content.Load<Texture2D>("glide");
-                image_tutorial_glass = Content.Load<Texture2D>("tutorial_glass");
-                image_double_jump = Content.Load<Texture2D>("double_jump");
-                image_sun_help = Content.Load<Texture2D>("sun_help");
-                image_fly_top = Content.Load<Texture2D>("fly_top");
-                image_sun = Content.Load<Texture2D>("sun");
-                image_stunt_help = Content.Load<Texture2D>("stunt_help");
-                image_tutorial3_up_solid = Content.Load<Texture2D>("tutorial3_up_solid");
-                image_tutorial3_up_trans = Content.Load<Texture2D>("tutorial3_up_trans");
-                image_tutorial3_all = Content.Load<Texture2D>("tutorial3_all");
-                image_long_jump = Content.Load<Texture2D>("long_jump");
-                image_num_back = Content.Load<Texture2D>("num_back");
-                image_long = Content.Load<Texture2D>("long");
-                image_leaf = Content.Load<Texture2D>("leaf");
-                image_smog = Content.Load<Texture2D>("smog");
-                image_bubble = Content.Load<Texture2D>("bubble");
-                image_ship = Content.Load<Texture2D>("ship");
-                image_lightning = Content.Load<Texture2D>("lightning");
-                image_rain = Content.Load<Texture2D>("rain");
-                image_roof_jump = Content.Load<Texture2D>("roof_jump");
-                image_leaders = Content.Load<Texture2D>("leaders");
-                image_free_controls = Content.Load<Texture2D>("free_controls");
-                image_right_stick = Content.Load<Texture2D>("right_stick");
-                image_hazzard_name = Content.Load<Texture2D>("hazzard_name");
-                image_hazzard_level = Content.Load<Texture2D>("hazzard_level");
-                image_speed_back = Content.Load<Texture2D>("speed_back");
-                image_speed_arrow = Content.Load<Texture2D>("speed_arrow");
-                image_speed_front = Content.Load<Texture2D>("speed_front");
-                image_jump_line = Content.Load<Texture2D>("jump_line");
-                image_check = Content.Load<Texture2D>("check");
-                image_glass = Content.Load<Texture2D>("glass");
-                image_pane = Content.Load<Texture2D>("pane");
-                image_fire = Content.Load<Texture2D>("fire");
-                image_life_star = Content.Load<Texture2D>("life_star");
-                image_boss_life = Content.Load<Texture2D>("boss_life");
-                image_wing = Content.Load<Texture2D>("wing");
-                image_dot = Content.Load<Texture2D>("dot");
-                image_tile_white = Content.Load<Texture2D>("tile_white");
-                image_juke_top = Content.Load<Texture2D>("juke_top");
-                image_sel_back = Content.Load<Texture2D>("sel_back");
-                image_select_top = Content.Load<Texture2D>("select_top");
-                image_select = Content.Load<Texture2D>("select");
-                image_title2 = Content.Load<Texture2D>("title2");
-                image_go = Content.Load<Texture2D>("go");
-                image_menu_hardcore = Content.Load<Texture2D>("menu_hardcore");
-                image_menu_buygame = Content.Load<Texture2D>("menu_buygame");
-                image_menu_play = Content.Load<Texture2D>("menu_play");
-                image_menu_leaders = Content.Load<Texture2D>("menu_leaders");
-                image_menu_musicon = Content.Load<Texture2D>("menu_musicon");
-                image_menu_musicoff = Content.Load<Texture2D>("menu_musicoff");
-                image_menu_mirovia = Content.Load<Texture2D>("menu_mirovia");
-                image_man_punch = Content.Load<Texture2D>("man/punch");
-                image_man_kick = Content.Load<Texture2D>("man/kick");
-                image_boss_jump_down = Content.Load<Texture2D>("man/boss_jump_down");
-                image_boss_jump_up = Content.Load<Texture2D>("man/boss_jump_up");
-                image_boss_kneel = Content.Load<Texture2D>("man/boss_kneel");
-                image_boss_hit_punch = Content.Load<Texture2D>("man/boss_hit_punch");
-                image_boss_hit_upper = Content.Load<Texture2D>("man/boss_hit_upper");
-                image_boss_stand = Content.Load<Texture2D>("man/boss_stand");
-                image_man_upper = Content.Load<Texture2D>("man/upper");
-                image_man_slide = Content.Load<Texture2D>("man/slide");
-                image_life = Content.Load<Texture2D>("life");
-                image_light = Content.Load<Texture2D>("light");
-                image_boom = Content.Load<Texture2D>("boom");
-                image_laser = Content.Load<Texture2D>("laser");
-                image_spike_on = Content.Load<Texture2D>("spike_on");
-                image_spike = Content.Load<Texture2D>("spike");
-                image_glow_white = Content.Load<Texture2D>("glow_white");
-                image_score_back = Content.Load<Texture2D>("score_back");
-                image_score_front = Content.Load<Texture2D>("score_front");
-                image_hazzard = Content.Load<Texture2D>("hazzard");
-                image_leader = Content.Load<Texture2D>("leader");
-                image_star_small = Content.Load<Texture2D>("star_small");
-                image_star = Content.Load<Texture2D>("star");
-                image_glow_angel = Content.Load<Texture2D>("glow_angel");
-                image_glow_big = Content.Load<Texture2D>("glow_big");
-                image_glow_yellow = Content.Load<Texture2D>("glow_yellow");
-                image_glow_purple = Content.Load<Texture2D>("glow_purple");
-                image_glow_blue = Content.Load<Texture2D>("glow_blue");
-                image_glow_green = Content.Load<Texture2D>("glow_green");
-                image_glow_red = Content.Load<Texture2D>("glow_red");
-                image_ball_on = Content.Load<Texture2D>("ball_on");
-                image_ball = Content.Load<Texture2D>("ball");
-                image_tile = Content.Load<Texture2D>("tile");
-                image_title = Content.Load<Texture2D>("title");
-                image_box = Content.Load<Texture2D>("box");
-                image_control_a = Content.Load<Texture2D>("control_a");
-                image_control_b = Content.Load<Texture2D>("control_b");
-                image_control_x = Content.Load<Texture2D>("control_x");
-                image_control_y = Content.Load<Texture2D>("control_y");
-                image_control_back = Content.Load<Texture2D>("back");
-                image_menu_pointer = Content.Load<Texture2D>("menu_pointer");
-                image_sdg_bar = Content.Load<Texture2D>("mirovia_bar");
-                image_mirovia_coin = Content.Load<Texture2D>("mirovia_coin");
-                image_mirovia_logo = Content.Load<Texture2D>("mirovia_logo");
-                image_foreground_white = Content.Load<Texture2D>("backgrounds/foreground_white");
-                image_foreground_white_3 = Content.Load<Texture2D>("backgrounds/foreground_white_3");
-                image_foreground_white_4 = Content.Load<Texture2D>("backgrounds/foreground_white_4");
-
-                for (int i = 0; i < image_man_run.Length; i++) image_man_run[i] = Content.Load<Texture2D>("man/run" + i);
-                for (int i = 0; i < image_man_jump.Length; i++) image_man_jump[i] = Content.Load<Texture2D>("man/jump" + i);
-                for (int i = 0; i < image_man_fly.Length; i++) image_man_fly[i] = Content.Load<Texture2D>("man/fly" + i);
-                for (int i = 0; i < image_background.Length; i++) image_background[i] = Content.Load<Texture2D>("backgrounds/background" + i);
-                for (int i = 0; i < image_foreground.Length; i++) image_foreground[i] = Content.Load<Texture2D>("backgrounds/foreground" + i);
-                for (int i = 0; i < image_sel.Length; i++) image_sel[i] = Content.Load<Texture2D>("sel" + i);
-                for (int i = 0; i < image_num.Length; i++) image_num[i] = Content.Load<Texture2D>("n" + i);
-                for (int i = 0; i < image_juke.Length; i++) image_juke[i] = Content.Load<Texture2D>("juke" + i);
-                for (int i = 0; i < image_tutorial.Length; i++) image_tutorial[i] = Content.Load<Texture2D>("tutorial" + i);
-                for (int i = 0; i < image_trophy.Length; i++) image_trophy[i] = Content.Load<Texture2D>("trophy" + i);
-                for (int i = 0; i < image_trophy_small.Length; i++) image_trophy_small[i] = Content.Load<Texture2D>("trophy_small" + i);
-                for (int i = 0; i < image_letters.Length; i++) image_letters[i] = Content.Load<Texture2D>("l" + i);
-                for (int i = 0; i < image_lettersb.Length; i++) image_lettersb[i] = Content.Load<Texture2D>("lb" + i);
-
-
-                Music[0] = Content.Load<Song>("music/perception");
-                Music[1] = Content.Load<Song>("music/psyfi");
-                Music[2] = Content.Load<Song>("music/technikalsupport");
-                Music[3] = Content.Load<Song>("music/pacemaker");
-                Music[4] = Content.Load<Song>("music/overdrive");
-                Music[5] = Content.Load<Song>("music/doomed");
-
-                Init_Game();
-
-                FadeTo(state.Splash);
-
-                
-            }
-
-         
+            graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = 1280;
+            graphics.PreferredBackBufferHeight = 720;
+            Content.RootDirectory = "Content";
+            Components.Add(new GamerServicesComponent(this));
         }
 
-        #endregion
-
-        #region Initialization
-
-
-        private void Init_Game()
+        /// <summary>
+        /// Allows the game to perform any initialization it needs to before starting to run.
+        /// This is where it can query for any required services and load any non-graphic
+        /// related content.  Calling base.Initialize will enumerate through any components
+        /// and initialize them as well.
+        /// </summary>
+        protected override void Initialize()
         {
-          
-
-          
-
-            if (Guide.IsTrialMode)
-                I_Bought_The_Game = false;
-
-
-            for (int i = 0; i < Highscore.Score_Perception_Normal.Length; i++)
-            {
-            Highscore.Score_Perception_Normal[i] = new score();
-            savegamedata.Score_Perception_Normal[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Perception_3Lives.Length; i++)
-            {
-            Highscore.Score_Perception_3Lives[i] = new score();
-            savegamedata.Score_Perception_3Lives[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Perception_SuddenDeath.Length; i++)
-            {
-            Highscore.Score_Perception_SuddenDeath[i] = new score();
-            savegamedata.Score_Perception_SuddenDeath[i] = new score();
-            }
-
-
-            for (int i = 0; i < Highscore.Score_PsyFi_Normal.Length; i++)
-            {
-            Highscore.Score_PsyFi_Normal[i] = new score();
-            savegamedata.Score_PsyFi_Normal[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_PsyFi_3Lives.Length; i++)
-            {
-            Highscore.Score_PsyFi_3Lives[i] = new score();
-            savegamedata.Score_PsyFi_3Lives[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_PsyFi_SuddenDeath.Length; i++)
-            {
-            Highscore.Score_PsyFi_SuddenDeath[i] = new score();
-            savegamedata.Score_PsyFi_SuddenDeath[i] = new score();
-            }
-
-
-            for (int i = 0; i < Highscore.Score_TechnikalSupport_Normal.Length; i++)
-            {
-            Highscore.Score_TechnikalSupport_Normal[i] = new score();
-            savegamedata.Score_TechnikalSupport_Normal[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_TechnikalSupport_3Lives.Length; i++)
-            {
-            Highscore.Score_TechnikalSupport_3Lives[i] = new score();
-            savegamedata.Score_TechnikalSupport_3Lives[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_TechnikalSupport_SuddenDeath.Length; i++)
-            {
-            Highscore.Score_TechnikalSupport_SuddenDeath[i] = new score();
-            savegamedata.Score_TechnikalSupport_SuddenDeath[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Pacemaker_Normal.Length; i++)
-            {
-            Highscore.Score_Pacemaker_Normal[i] = new score();
-            savegamedata.Score_Pacemaker_Normal[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Pacemaker_3Lives.Length; i++)
-            {
-            Highscore.Score_Pacemaker_3Lives[i] = new score();
-            savegamedata.Score_Pacemaker_3Lives[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Pacemaker_SuddenDeath.Length; i++)
-            {
-            Highscore.Score_Pacemaker_SuddenDeath[i] = new score();
-            savegamedata.Score_Pacemaker_SuddenDeath[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Overdrive_Normal.Length; i++)
-            {
-            Highscore.Score_Overdrive_Normal[i] = new score();
-            savegamedata.Score_Overdrive_Normal[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Overdrive_3Lives.Length; i++)
-            {
-            Highscore.Score_Overdrive_3Lives[i] = new score();
-            savegamedata.Score_Overdrive_3Lives[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Overdrive_SuddenDeath.Length; i++)
-            {
-            Highscore.Score_Overdrive_SuddenDeath[i] = new score();
-            savegamedata.Score_Overdrive_SuddenDeath[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Doomed_Normal.Length; i++)
-            {
-            Highscore.Score_Doomed_Normal[i] = new score();
-            savegamedata.Score_Doomed_Normal[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Doomed_3Lives.Length; i++)
-            {
-            Highscore.Score_Doomed_3Lives[i] = new score();
-            savegamedata.Score_Doomed_3Lives[i] = new score();
-            }
-
-            for (int i = 0; i < Highscore.Score_Doomed_SuddenDeath.Length; i++)
-            {
-            Highscore.Score_Doomed_SuddenDeath[i] = new score();
-            savegamedata.Score_Doomed_SuddenDeath[i] = new score();
-            }
-
-
-
-
-
-
-
-
-            Guide.NotificationPosition = NotificationPosition.BottomCenter;
-
-            renderTarget = new RenderTarget2D(GraphicsDevice, 1280, 720);
-            renderTarget2 = new RenderTarget2D(GraphicsDevice, 1280, 720);
-
-            if (MediaPlayer.State != MediaState.Playing)
-                MediaPlayer.Play(Music_Title);
-
-            if (Music_Is_On == false) MediaPlayer.Volume = 0f;
-            else MediaPlayer.Volume = 0.2f;
-
-
-            int lowest = 16;
-            int highest = 62;
-
-            Track[0] = new track();
-            Track[0].Volume = 0.5f;
-            Track[0].Hazzard = 80;
-
-
-            Track[1] = new track();
-            Track[1].Volume = 0.5f;
-            Track[1].Hazzard = (int)MathHelper.Lerp(highest, lowest, 0.2f);
-
-            Track[2] = new track();
-            Track[2].Volume = 0.8f;
-            Track[2].Hazzard = (int)MathHelper.Lerp(highest, lowest, 0.4f);
-
-            Track[3] = new track();
-            Track[3].Volume = 1f;
-            Track[3].Hazzard = (int)MathHelper.Lerp(highest, lowest, 0.6f);
-
-            Track[4] = new track();
-            Track[4].Volume = 0.5f;
-            Track[4].Hazzard = (int)MathHelper.Lerp(highest, lowest, 0.8f);
-
-            Track[5] = new track();
-            Track[5].Volume = 1f;
-            Track[5].Hazzard = (int)MathHelper.Lerp(highest, lowest, 1f); ;
-
-
-
-
-
-
-           
-        }
-
-
-        private void Init_Title()
-        {
-
-            if (Press_Start)
-            {
-                StorageDeviceSelected = false;
-
-                Storage_Device = null;
-                Storage_Container = null;
-                Container_Result = null;
-            }
-
-            Menu_Selection = 0;
-
-            if (Guide.IsTrialMode)
-            {
-             
-
-                if (Music_Is_On)
-                {
-                    MenuItem = new List<menuitem>() 
-                        {
-                            new menuitem(image_menu_play),
-                            new menuitem(image_menu_hardcore),
-                            new menuitem(image_menu_leaders),
-                            new menuitem(image_menu_musicon),
-                            new menuitem(image_menu_mirovia),
-                            new menuitem(image_menu_buygame),
-                      
-                        };
-                }
-                else
-                {
-                    MenuItem = new List<menuitem>() 
-                        {
-                            new menuitem(image_menu_play),
-                            new menuitem(image_menu_hardcore),
-                            new menuitem(image_menu_leaders),
-                            new menuitem(image_menu_musicoff),
-                            new menuitem(image_menu_mirovia),
-                            new menuitem(image_menu_buygame),
-                          
-                        };
-                }
-            }
-            else
-            {
-                if (Music_Is_On)
-                {
-                    MenuItem = new List<menuitem>() 
-                        {
-                            new menuitem(image_menu_play),
-                            new menuitem(image_menu_hardcore),
-                            new menuitem(image_menu_leaders),
-                            new menuitem(image_menu_musicon),
-                            new menuitem(image_menu_mirovia),
-                      
-                        };
-                }
-                else
-                {
-                    MenuItem = new List<menuitem>() 
-                        {
-                            new menuitem(image_menu_play),
-                            new menuitem(image_menu_hardcore),
-                            new menuitem(image_menu_leaders),
-                            new menuitem(image_menu_musicoff),
-                            new menuitem(image_menu_mirovia),
-                          
-                        };
-                }
-            }
-
-            for (int i = 0; i < MenuItem.Count; i++)
-            {
-               
-                MenuItem[i].Y = 720 + MenuItem[i].Image.Height/2;
-
-                MenuItem[i].Target_Y = 350 + i * 50;
-
-               
-
-                MenuItem[i].Delay = (i*10)+1;
-
-                
-            }
-
-
-
-            if (Press_Start)
-            Menu_Delay = 30;
-
-
-            Builder = new builder();
-
-            Star = new List<StarParticle>();
-
-            Firecracker = new List<firecracker>();
-
-            Fire = new List<FireSprite>();
-
-            Track_Num = 0;
-
-            Slo_Sound.Stop(AudioStopOptions.Immediate);
+            MyAudioEngine = new AudioEngine(@"Content\audio.xgs");
+            MyWaveBank = new WaveBank(MyAudioEngine, @"Content\Wave Bank.xwb");
+            MySoundBank = new SoundBank(MyAudioEngine, @"Content\Sound Bank.xsb");
+            Volume = MyAudioEngine.GetCategory("Music");
             Slo_Sound = MySoundBank.GetCue("slo_mo");
-
-            if (MediaPlayer.State != MediaState.Playing)
-                MediaPlayer.Play(Music_Title);
-
-            if (Music_Is_On) MediaPlayer.Volume = 0.2f;
-
-            Hazzard_Level = 1;
-            Title_Boom = true;
-            Title_Firecracker = 60;
-            Reset_Speed = true;
-            State = state.Title;
-            Pause = false;
-            Guide_Paused = false;
+            CurrentSayCue = MySoundBank.GetCue("vothousand");
+            VoiceCue = MySoundBank.GetCue("01b_TheJumpHero");
+            VoiceOverSecondaryCue = MySoundBank.GetCue("01b_TheJumpHero");
+            base.Initialize();
         }
 
-        private void Init_Level()
+        /// <summary>
+        /// LoadContent will be called once per game and is the place to load
+        /// all of your content.
+        /// </summary>
+        protected override void LoadContent()
         {
+            // Create a new SpriteBatch, which can be used to draw textures.
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+            Font = Content.Load<SpriteFont>("Font");
+            Font_Wow = Content.Load<SpriteFont>("Font_Wow");
+            Font_Num = Content.Load<SpriteFont>("Font_Num");
+            image_upsell = Content.Load<Texture2D>("upsell");
+        }
 
-            Current_Player++;
-            if (Current_Player >= Players)
+        /// <summary>
+        /// UnloadContent will be called once per game and is the place to unload
+        /// all content.
+        /// </summary>
+        protected override void UnloadContent()
+        {
+        }
+
+        /// <summary>
+        /// Allows the game to run logic such as updating the world,
+        /// checking for collisions, gathering input, and playing audio.
+        /// </summary>
+        /// <param name="gameTime">Provides a snapshot of timing values.</param>
+        protected override void Update(GameTime gameTime)
+        {
+            if (Error.Show) Error_Show();
+            if (!Error.Show && !Guide.IsVisible)
             {
-                Current_Player = 0;
-            }
-
-           
-
-                if (Players > 1 && VoiceCue.IsPlaying == false)
+                if (SaveGameRequested > 0)
                 {
-                    if (Current_Player == 0)
-                        Play_VO("61_Player1");
-
-                    if (Current_Player == 1)
-                        Play_VO("53_Player2");
-
-                    if (Current_Player == 2)
-                        Play_VO("54_Player3");
-
-                    if (Current_Player == 3)
-                        Play_VO("55_Player4");
-
-                    if (Current_Player == 4)
-                        Play_VO("56_Player5");
-
-                    if (Current_Player == 5)
-                        Play_VO("57_Player6");
-
-                    if (Current_Player == 6)
-                        Play_VO("58_Player7");
-
-                    if (Current_Player == 7)
-                        Play_VO("59_Player8");
-
-
-                    if (Current_Player == 8)
-                        Play_VO("60_Player9");
-                
+                    if (SaveGameRequested == 1) SaveData();
+                    --SaveGameRequested;
                 }
-            
+                else
+                {
 
-            Level_Build();
-
-            Lose = false;
-
-            Lose_Fade = 0;
-
-            Back = 0;
-
-            Star = new List<StarParticle>();
-
-            Wow = new List<Banner>();
-
-            Text = new List<FloatingText>();
-
-            Laser = new List<laser>();
-
-            Laserset = new List<laserset>();
-
-            Firecracker = new List<firecracker>();
-
-            Boom = new List<Burst>();
-
-            Light = new List<light>();
-
-            Life = new List<LifeIcon>();
-
-            Dot = new List<DotSprite>();
-
-            Pane = new List<PaneSprite>();
-
-            Glass = new List<glass>();
-
-            Say_Cue = new List<string>();
-
-            Life_Chain = new List<life_chain>();
-
-            Rain = new List<RainDrop>();
-
-            Bubble = new List<bubble>();
-
-            Fire = new List<FireSprite>();
-
-            Smog = new List<SmogCloud>();
-
-            Leaf = new List<LeafSprite>();
-
-            Death = new List<death>();
-
-            Obstacles = new List<Barrier>();
-
-            Laser_Control = new laser_control();
-
-            Xtra_Life = new xtra_life();
-
-            VisualEffects = new AmbientEffects();
-
-            Trophy = new trophy();
-
-            Help_Float = new help_float();
-
-            Lax_Stream = new lax_stream();
-
-
-            Nemesis = new nemesis();
-
-            Nemesis_Fight = new bool[9];
-
-            Juke = new JukeboxMenu();
-
-            Juke.Num = Track_Num;
-            Juke.Old_Num = Track_Num;
-
-            CurrentLetter = new LetterSlot();
-
-            L_Add = new xtra_life();
-
-            L_Stream = new l_stream();
-
-            L_Stream.X[0] = 930 - image_letters[3].Width - 5 - image_letters[2].Width - 5 - image_letters[1].Width - 5 - (image_letters[0].Width / 2);
-            L_Stream.X[1] = 930 - image_letters[3].Width - 5 - image_letters[2].Width - 5 - (image_letters[1].Width / 2);
-            L_Stream.X[2] = 930 - image_letters[3].Width - 5 - (image_letters[2].Width / 2);
-            L_Stream.X[3] = 930 - (image_letters[3].Width / 2);
-            L_Stream.X[4] = 950 + (image_letters[4].Width / 2);
-            L_Stream.X[5] = 950 + image_letters[4].Width + 5 + (image_letters[5].Width / 2);
-            L_Stream.X[6] = 950 + image_letters[4].Width + 5 + image_letters[5].Width + 5 + (image_letters[6].Width / 2);
-            L_Stream.X[7] = 950 + image_letters[4].Width + 5 + image_letters[5].Width + 5 + image_letters[6].Width + 5 + (image_letters[7].Width / 2);
-
-
-            Man = new Player();
-
-            Man.Glow = image_glow_green;
-            if (Mode == GameMode.Normal)
-            {
-                if (Tutorial.Active && Juke.Num==0) Man.Lives = 9;
-                else Man.Lives = 7;
+                    if (Fade == 0 && Fade_Target == 0)
+                    {
+                        if (State == state.Load) Load(); else
+                        if (State == state.Splash) Splash_Nav(); else
+                        if (State == state.Title) Title_Nav(); else
+                        if (State == state.Select) Select_Nav(); else
+                        if (State == state.Highscores) Highscores_Nav(); else
+                            Play_Nav();
+                        Check_Profile();
+                        Check_Trial_Mode();
+                    }
+                }
             }
-            else if (Mode == GameMode.Sudden_Death) Man.Lives = 0;
-            else Man.Lives = 2;
-            Man.Collect = Man.Collect_Max;
-            Score = 0;
-            Update_Score_Display(0);
-
-            image_renderTarget = new Texture2D(GraphicsDevice, 1280, 720);
-
-
-
-            player.Play(video);
-
-            if (Reset_Speed) { Speed = 8f; }
-            if (Free_Run == true)
+            if (State == state.Splash)
             {
-                Reset_Speed = false;
-
+                ++Coin;
+                if (Coin == 360) Coin = 0;
+            }
+            // check for guide
+            if (Guide.IsVisible && State == state.Play && !Pause)
+            {
+                Guide_Paused = true;
+                Pause_Game();
             }
 
-            
-            Wow_Spot = new bool[10];
-            Wow_Y = new float[] { 30, 60, 90, 120, 150, 180, 210, 240, 270, 300 };
-
-
-            for (int i = 0; i < Wow_Y.Length; i++)
+            // check for guide exit
+            if (!Guide.IsVisible && State == state.Play && Pause && Guide_Paused)
+                UnPause_Game();
+            if (Pause || Guide_Paused)
             {
-                Wow_Y[i] += 225;
+                if (MediaPlayer.State == MediaState.Playing) MediaPlayer.Pause();
             }
+            else
+            {
+                if (MediaPlayer.State == MediaState.Paused) MediaPlayer.Resume();
+            }
+            MyAudioEngine.Update();
 
-
-
-
-            Enter_Highscores = false;
-
-            Song_Complete = false;
-
-            Pause = false;
-            Guide_Paused = false;
-
+            base.Update(gameTime);
         }
 
-        private void Play_VO(string vo)
+        /// <summary>
+        /// This is called when the game should draw itself.
+        /// </summary>
+        /// <param name="gameTime">Provides a snapshot of timing values.</param>
+        protected override void Draw(GameTime gameTime)
         {
-            VoiceCue.Stop(AudioStopOptions.Immediate);
-            VoiceCue = MySoundBank.GetCue(vo);
-            VoiceCue.Play();
+            GraphicsDevice.Clear(Color.Black);
 
+            spriteBatch.Begin();
+            if(State == state.Load)
+            {
+                spriteBatch.Draw(image_upsell, Vector2.Zero, Color.White);
+                spriteBatch.DrawString(Font, "LOADING", new Vector2(640, 485), Color.White, 0,
+                             new Vector2(Font.MeasureString("LOADING").X / 2, Font.MeasureString("0").Y / 2), .75f, SpriteEffects.None, 0);
+            }
+            else if (State == state.Title) Title_Draw(); else
+                if (State == state.Select) Select_Draw(); else
+                    if (State == state.Splash) Splash_Draw(); else
+                        if (State == state.Highscores) Highscores_Draw(); else
+                            Play_Draw();
+            if (Uses_Data)
+            {
+                if (SaveGameRequested > 0)
+                {
+                    spriteBatch.Draw(image_sdg_bar, new Vector2(640, 360), null, Color.White, 0,
+                                new Vector2(image_sdg_bar.Width / 2, image_sdg_bar.Height / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Font, "SAVING", new Vector2(640, 360), Color.White, 0,
+                         new Vector2(Font.MeasureString("SAVING").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
+
+                }
+                if (!Press_Start && !DataLoaded && !Error.No_Load)
+                {
+                    spriteBatch.Draw(image_sdg_bar, new Vector2(640, 360), null, Color.White, 0,
+                                new Vector2(image_sdg_bar.Width / 2, image_sdg_bar.Height / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Font, "LOADING", new Vector2(640, 360), Color.White, 0,
+                                 new Vector2(Font.MeasureString("LOADING").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
+                }
+            }
+            FadeScreen();
+            if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), Color.Black * MathHelper.Lerp(0, 1, (float)Fade / (float)Fade_Speed));
+            spriteBatch.End();
+
+            base.Draw(gameTime);
         }
-
-
-        #endregion
-
-
-
-
     }
 }
