@@ -7,15 +7,15 @@ namespace Jump_Hero
     class ColourStrobe
     {
         public bool Strobe;
-        public int N;
-        public Color C1;
-        public Color C2;
+        public int Pattern;
+        public Color Colour_A;
+        public Color Colour_B;
 
-        public ColourStrobe(int steps, Color firstColour, Color secondColour)
+        public ColourStrobe(int pattern, Color colour_a, Color colour_b)
         {
-            N = steps;
-            C1 = firstColour;
-            C2 = secondColour;
+            Pattern = pattern;
+            Colour_A = colour_a;
+            Colour_B = colour_b;
         }
     }
 }

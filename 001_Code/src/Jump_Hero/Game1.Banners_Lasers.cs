@@ -279,88 +279,88 @@ namespace Jump_Hero
                 if (Laser_Control.Laser_Counter >= 15)
                 {
                     Laser_Control.Laser_Counter = 0;
-                    if (Laser_Control.Laz[0].N == 0)
-                        Laserset.Add(new laserset(9, new Vector2(0, 0), 90, 180, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 1)
-                        Laserset.Add(new laserset(9, new Vector2(1280, 0), 180, 270, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 2)
-                        Laserset.Add(new laserset(9, new Vector2(1280, 720), 270, 360, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 3)
-                        Laserset.Add(new laserset(9, new Vector2(0, 720), 0, 90, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 4)
-                        Laserset.Add(new laserset(9, new Vector2(640, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 5)
-                        Laserset.Add(new laserset(9, new Vector2(1280, 360), 225, 315, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 6)
-                        Laserset.Add(new laserset(9, new Vector2(640, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 7)
-                        Laserset.Add(new laserset(9, new Vector2(0, 360), 45, 135, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 8)
-                        Laserset.Add(new laserset(20, new Vector2(0, 0), 180, 90, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 9)
-                        Laserset.Add(new laserset(20, new Vector2(1280, 0), 270, 180, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 10)
-                        Laserset.Add(new laserset(20, new Vector2(1280, 720), 360, 270, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 11)
-                        Laserset.Add(new laserset(20, new Vector2(0, 720), 90, 0, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 12)
-                        Laserset.Add(new laserset(40, new Vector2(640, 0), 90, 270, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 13)
-                        Laserset.Add(new laserset(40, new Vector2(640, 720), 270, 450, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 14)
-                        Laserset.Add(new laserset(9, new Vector2(0, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 15)
-                        Laserset.Add(new laserset(9, new Vector2(183, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 16)
-                        Laserset.Add(new laserset(9, new Vector2(366, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 17)
-                        Laserset.Add(new laserset(9, new Vector2(549, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 18)
-                        Laserset.Add(new laserset(9, new Vector2(732, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 19)
-                        Laserset.Add(new laserset(9, new Vector2(915, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 20)
-                        Laserset.Add(new laserset(9, new Vector2(1098, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 21)
-                        Laserset.Add(new laserset(9, new Vector2(1281, 0), 135, 225, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 22)
-                        Laserset.Add(new laserset(9, new Vector2(0, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 23)
-                        Laserset.Add(new laserset(9, new Vector2(183, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 24)
-                        Laserset.Add(new laserset(9, new Vector2(366, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 25)
-                        Laserset.Add(new laserset(9, new Vector2(549, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 26)
-                        Laserset.Add(new laserset(9, new Vector2(732, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 27)
-                        Laserset.Add(new laserset(9, new Vector2(915, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 28)
-                        Laserset.Add(new laserset(9, new Vector2(1098, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 29)
-                        Laserset.Add(new laserset(9, new Vector2(1281, 720), 315, 405, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, true, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 30)
-                        Laserset.Add(new laserset(18, new Vector2(640, 0), 270, 90, 1, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 31)
-                        Laserset.Add(new laserset(18, new Vector2(640, 0), 90, 270, 1, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 32)
-                        Laserset.Add(new laserset(18, new Vector2(640, 720), 270, 450, 1, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 33)
-                        Laserset.Add(new laserset(18, new Vector2(640, 720), 450, 270, 1, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 34)
-                        Laserset.Add(new laserset(50, new Vector2(640, 360), 0, 360, 1, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 35)
-                        Laserset.Add(new laserset(20, new Vector2(1280, 0), 180, 270, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 36)
-                        Laserset.Add(new laserset(20, new Vector2(0, 0), 90, 180, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 37)
-                        Laserset.Add(new laserset(20, new Vector2(0, 720), 0, 90, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 38)
-                        Laserset.Add(new laserset(20, new Vector2(1280, 720), 270, 360, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 15, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 39)
-                        Laserset.Add(new laserset(40, new Vector2(640, 720), 450, 270, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, false, Laser_Control.Laz[0].Strobe));
-                    else if (Laser_Control.Laz[0].N == 40)
-                        Laserset.Add(new laserset(40, new Vector2(640, 0), 270, 90, 2, Laser_Control.Laz[0].C1, Laser_Control.Laz[0].C2, 30, false, Laser_Control.Laz[0].Strobe));
+                    if (Laser_Control.Laz[0].Pattern == 0)
+                        Laserset.Add(new laserset(9, new Vector2(0, 0), 90, 180, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 1)
+                        Laserset.Add(new laserset(9, new Vector2(1280, 0), 180, 270, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 2)
+                        Laserset.Add(new laserset(9, new Vector2(1280, 720), 270, 360, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 3)
+                        Laserset.Add(new laserset(9, new Vector2(0, 720), 0, 90, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 4)
+                        Laserset.Add(new laserset(9, new Vector2(640, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 5)
+                        Laserset.Add(new laserset(9, new Vector2(1280, 360), 225, 315, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 6)
+                        Laserset.Add(new laserset(9, new Vector2(640, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 7)
+                        Laserset.Add(new laserset(9, new Vector2(0, 360), 45, 135, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 8)
+                        Laserset.Add(new laserset(20, new Vector2(0, 0), 180, 90, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 9)
+                        Laserset.Add(new laserset(20, new Vector2(1280, 0), 270, 180, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 10)
+                        Laserset.Add(new laserset(20, new Vector2(1280, 720), 360, 270, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 11)
+                        Laserset.Add(new laserset(20, new Vector2(0, 720), 90, 0, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 12)
+                        Laserset.Add(new laserset(40, new Vector2(640, 0), 90, 270, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 13)
+                        Laserset.Add(new laserset(40, new Vector2(640, 720), 270, 450, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 14)
+                        Laserset.Add(new laserset(9, new Vector2(0, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 15)
+                        Laserset.Add(new laserset(9, new Vector2(183, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 16)
+                        Laserset.Add(new laserset(9, new Vector2(366, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 17)
+                        Laserset.Add(new laserset(9, new Vector2(549, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 18)
+                        Laserset.Add(new laserset(9, new Vector2(732, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 19)
+                        Laserset.Add(new laserset(9, new Vector2(915, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 20)
+                        Laserset.Add(new laserset(9, new Vector2(1098, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 21)
+                        Laserset.Add(new laserset(9, new Vector2(1281, 0), 135, 225, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 22)
+                        Laserset.Add(new laserset(9, new Vector2(0, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 23)
+                        Laserset.Add(new laserset(9, new Vector2(183, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 24)
+                        Laserset.Add(new laserset(9, new Vector2(366, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 25)
+                        Laserset.Add(new laserset(9, new Vector2(549, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 26)
+                        Laserset.Add(new laserset(9, new Vector2(732, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 27)
+                        Laserset.Add(new laserset(9, new Vector2(915, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 28)
+                        Laserset.Add(new laserset(9, new Vector2(1098, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 29)
+                        Laserset.Add(new laserset(9, new Vector2(1281, 720), 315, 405, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, true, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 30)
+                        Laserset.Add(new laserset(18, new Vector2(640, 0), 270, 90, 1, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 31)
+                        Laserset.Add(new laserset(18, new Vector2(640, 0), 90, 270, 1, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 32)
+                        Laserset.Add(new laserset(18, new Vector2(640, 720), 270, 450, 1, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 33)
+                        Laserset.Add(new laserset(18, new Vector2(640, 720), 450, 270, 1, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 34)
+                        Laserset.Add(new laserset(50, new Vector2(640, 360), 0, 360, 1, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 35)
+                        Laserset.Add(new laserset(20, new Vector2(1280, 0), 180, 270, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 36)
+                        Laserset.Add(new laserset(20, new Vector2(0, 0), 90, 180, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 37)
+                        Laserset.Add(new laserset(20, new Vector2(0, 720), 0, 90, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 38)
+                        Laserset.Add(new laserset(20, new Vector2(1280, 720), 270, 360, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 15, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 39)
+                        Laserset.Add(new laserset(40, new Vector2(640, 720), 450, 270, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, false, Laser_Control.Laz[0].Strobe));
+                    else if (Laser_Control.Laz[0].Pattern == 40)
+                        Laserset.Add(new laserset(40, new Vector2(640, 0), 270, 90, 2, Laser_Control.Laz[0].Colour_A, Laser_Control.Laz[0].Colour_B, 30, false, Laser_Control.Laz[0].Strobe));
                     Laser_Control.Laz.RemoveAt(0);
                 }
             }
