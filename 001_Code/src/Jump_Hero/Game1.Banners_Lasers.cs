@@ -47,44 +47,44 @@ namespace Jump_Hero
                     if (Wow[Wow.Count - 1].Text.Contains("EXTRA LIFE"))
                     {
                         if (i < ch.Length / 2)
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(0, 128, 0), new Color(176, 255, 128), (float)i / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(0, 128, 0), new Color(176, 255, 128), (float)i / (ch.Length / 2))));
                         else
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(176, 255, 128), new Color(0, 128, 0), (float)(i - ch.Length / 2) / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(176, 255, 128), new Color(0, 128, 0), (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
                     else if (Wow[Wow.Count - 1].Text.Contains("LIFE LOST"))
                     {
                         if (i < ch.Length / 2)
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(128, 0, 0), new Color(255, 0, 0), (float)i / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(128, 0, 0), new Color(255, 0, 0), (float)i / (ch.Length / 2))));
                         else
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(255, 0, 0), new Color(128, 0, 0), (float)(i - ch.Length / 2) / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(255, 0, 0), new Color(128, 0, 0), (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
                     else if (Wow[Wow.Count - 1].Text.Contains("DEATH"))
                     {
                         if (i < ch.Length / 2)
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(89, 0, 191), new Color(255, 191, 255), (float)i / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(89, 0, 191), new Color(255, 191, 255), (float)i / (ch.Length / 2))));
                         else
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(255, 191, 255), new Color(89, 0, 191), (float)(i - ch.Length / 2) / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(255, 191, 255), new Color(89, 0, 191), (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
                     else if (Wow[Wow.Count - 1].Text.Contains("STAR"))
                     {
                         if (i < ch.Length / 2)
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(255, 204, 0), Color.White, (float)i / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(new Color(255, 204, 0), Color.White, (float)i / (ch.Length / 2))));
                         else
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, new Color(255, 204, 0), (float)(i - ch.Length / 2) / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, new Color(255, 204, 0), (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
                     else if (Wow[Wow.Count - 1].Text.Contains("JUMP HERO"))
                     {
                         if (i < ch.Length / 2)
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.Cyan, Color.White, (float)i / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.Cyan, Color.White, (float)i / (ch.Length / 2))));
                         else
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, Color.Cyan, (float)(i - ch.Length / 2) / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, Color.Cyan, (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
                     else
                     {
                         if (i < ch.Length / 2)
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.Gray, Color.White, (float)i / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.Gray, Color.White, (float)i / (ch.Length / 2))));
                         else
-                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, Color.Gray, (float)(i - ch.Length / 2) / (float)(ch.Length / 2))));
+                            Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, Color.Gray, (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
 
                     Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].End = new Vector2(640 + i * 22 - ch.Length * 22 / 2 + 11, Wow_Y[z]);
@@ -233,7 +233,7 @@ namespace Jump_Hero
                     int middle = (Laserset[i].Lasers - 1) / 2;
                     for (int j = 0; j < Laserset[i].Lasers; j++)
                     {
-                        Laser.Add(new laser(Laserset[i].Position, MathHelper.ToRadians(Laserset[i].Angle_Start), Laserset[i].Life, Color.Lerp(Laserset[i].Colour_B, Laserset[i].Colour_A, (float)Laserset[i].Lasers / (float)Laserset[i].Lasers_Max), Laserset[i].Strobe));
+                        Laser.Add(new laser(Laserset[i].Position, MathHelper.ToRadians(Laserset[i].Angle_Start), Laserset[i].Life, Color.Lerp(Laserset[i].Colour_B, Laserset[i].Colour_A, (float)Laserset[i].Lasers / Laserset[i].Lasers_Max), Laserset[i].Strobe));
                         if (j == middle)
                             Laser[Laser.Count - 1].Nudge = 0;
                         else if (j < middle)
@@ -253,7 +253,7 @@ namespace Jump_Hero
                         Laserset[i].Speed--;
                     if (Laserset[i].Speed <= 0)
                     {
-                        Laser.Add(new laser(Laserset[i].Position, MathHelper.ToRadians(Laserset[i].Angle_Start), Laserset[i].Life, Color.Lerp(Laserset[i].Colour_B, Laserset[i].Colour_A, (float)Laserset[i].Lasers / (float)Laserset[i].Lasers_Max), Laserset[i].Strobe));
+                        Laser.Add(new laser(Laserset[i].Position, MathHelper.ToRadians(Laserset[i].Angle_Start), Laserset[i].Life, Color.Lerp(Laserset[i].Colour_B, Laserset[i].Colour_A, (float)Laserset[i].Lasers / Laserset[i].Lasers_Max), Laserset[i].Strobe));
                         Laserset[i].Speed = Laserset[i].Speed_Max;
                         if (Laserset[i].Angle_End > Laserset[i].Angle_Start)
                             Laserset[i].Angle_Start += Laserset[i].Angle_Inc;

@@ -49,9 +49,9 @@ namespace Jump_Hero
                     spriteBatch.Draw(image_boom, (Man.Position_Slow + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height/2 + Builder.View_Y)),
                         null,
                         new Color(
-                            (int)Boom[b].Colour.R,
-                            (int)Boom[b].Colour.G,
-                            (int)Boom[b].Colour.B) * MathHelper.Lerp(0.0f, 1.0f, Boom[b].Life / Boom[b].Life_Max),
+                            Boom[b].Colour.R,
+                            Boom[b].Colour.G,
+                            Boom[b].Colour.B) * MathHelper.Lerp(0.0f, 1.0f, Boom[b].Life / Boom[b].Life_Max),
                             Boom[b].Rotation,                            
                             new Vector2(image_boom.Width / 2, image_boom.Height / 2),
                             MathHelper.Lerp(1.0f, 0.0f, Boom[b].Life / Boom[b].Life_Max),
@@ -60,9 +60,9 @@ namespace Jump_Hero
                     spriteBatch.Draw(image_boom, (Boom[b].Position),
                         null,
                         new Color(
-                            (int)Boom[b].Colour.R,
-                            (int)Boom[b].Colour.G,
-                            (int)Boom[b].Colour.B) * MathHelper.Lerp(0.0f, 1.0f, Boom[b].Life / Boom[b].Life_Max),
+                            Boom[b].Colour.R,
+                            Boom[b].Colour.G,
+                            Boom[b].Colour.B) * MathHelper.Lerp(0.0f, 1.0f, Boom[b].Life / Boom[b].Life_Max),
                             Boom[b].Rotation,                            
                             new Vector2(image_boom.Width / 2, image_boom.Height / 2),
                             MathHelper.Lerp(1.0f, 0.0f, Boom[b].Life / Boom[b].Life_Max),
@@ -107,9 +107,9 @@ namespace Jump_Hero
                         spriteBatch.Draw(image_light, (Man.Position + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height/2)),
                             null,
                             new Color(
-                                (int)Light[l].Colour.R,
-                                (int)Light[l].Colour.G,
-                                (int)Light[l].Colour.B) * 0.5f,
+                                Light[l].Colour.R,
+                                Light[l].Colour.G,
+                                Light[l].Colour.B) * 0.5f,
                                 MathHelper.ToRadians(Light[l].Rotation + (float)Math.Sin(Light[l].Move * Light[l].Dir) * 45f),
                                 new Vector2(image_light.Width / 2, image_light.Height),
                                 2f,
@@ -118,9 +118,9 @@ namespace Jump_Hero
                         spriteBatch.Draw(image_light, (Light[l].Position),
                             null,
                             new Color(
-                                (int)Light[l].Colour.R,
-                                (int)Light[l].Colour.G,
-                                (int)Light[l].Colour.B) * 0.5f,
+                                Light[l].Colour.R,
+                                Light[l].Colour.G,
+                                Light[l].Colour.B) * 0.5f,
                                 MathHelper.ToRadians(Light[l].Rotation + (float)Math.Sin(Light[l].Move * Light[l].Dir) * 45f),
                                 new Vector2(image_light.Width / 2, image_light.Height),
                                 2f,
@@ -132,9 +132,9 @@ namespace Jump_Hero
                         spriteBatch.Draw(image_light, (Man.Position + new Vector2(image_man_run[0].Width / 2, image_man_run[0].Height/2)),
                             null,
                             new Color(
-                                (int)Light[l].Colour.R,
-                                (int)Light[l].Colour.G,
-                                (int)Light[l].Colour.B) * MathHelper.Lerp(0.0f, 0.5f, Light[l].Counter / 30f),
+                                Light[l].Colour.R,
+                                Light[l].Colour.G,
+                                Light[l].Colour.B) * MathHelper.Lerp(0.0f, 0.5f, Light[l].Counter / 30f),
                                 MathHelper.ToRadians(Light[l].Rotation + (float)Math.Sin(Light[l].Move * Light[l].Dir) * 45f),
                                 new Vector2(image_light.Width / 2, image_light.Height),
                                 2f,
@@ -143,9 +143,9 @@ namespace Jump_Hero
                         spriteBatch.Draw(image_light, (Light[l].Position),
                             null,
                             new Color(
-                                (int)Light[l].Colour.R,
-                                (int)Light[l].Colour.G,
-                                (int)Light[l].Colour.B) * MathHelper.Lerp(0.0f, 0.5f, Light[l].Counter / 30f),
+                                Light[l].Colour.R,
+                                Light[l].Colour.G,
+                                Light[l].Colour.B) * MathHelper.Lerp(0.0f, 0.5f, Light[l].Counter / 30f),
                                 MathHelper.ToRadians(Light[l].Rotation + (float)Math.Sin(Light[l].Move * Light[l].Dir) * 45f),
                                 new Vector2(image_light.Width / 2, image_light.Height),
                                 2f,
@@ -327,9 +327,9 @@ namespace Jump_Hero
                 else if (Xtra_Life.Stage == 1)
                 {
                     // ---- Move over to Lives Display --------------------------------------
-                    Xtra_Life.Position += (new Vector2((float)(128 + (image_life.Width * (Man.Lives - 1)) + image_life.Width / 2), 72 + image_life.Height / 2) - Xtra_Life.Position) / 10f;
+                    Xtra_Life.Position += (new Vector2(128 + (image_life.Width * (Man.Lives - 1)) + image_life.Width / 2, 72 + image_life.Height / 2) - Xtra_Life.Position) / 10f;
                     // ----------------------------------------------------------------------
-                    if (Vector2.Distance(Xtra_Life.Position, new Vector2((float)(128 + (image_life.Width * (Man.Lives - 1)) + image_life.Width / 2), 72 + image_life.Height / 2)) < 0.1f)
+                    if (Vector2.Distance(Xtra_Life.Position, new Vector2(128 + (image_life.Width * (Man.Lives - 1)) + image_life.Width / 2, 72 + image_life.Height / 2)) < 0.1f)
                         Xtra_Life.Active = false;
                 }
             }

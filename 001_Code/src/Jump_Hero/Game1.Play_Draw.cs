@@ -332,7 +332,7 @@ namespace Jump_Hero
                     for (int i = 0; i < Nemesis.Life_Max; i++)
                     {
                         if (Nemesis.Life > i)
-                            spriteBatch.Draw(image_boss_life, new Vector2(MathHelper.Lerp(585, 695, (float)i / (float)(Nemesis.Life_Max - 1)), Builder.Score_Y - 6), null, Nemesis.Colour, 0,
+                            spriteBatch.Draw(image_boss_life, new Vector2(MathHelper.Lerp(585, 695, (float)i / (Nemesis.Life_Max - 1)), Builder.Score_Y - 6), null, Nemesis.Colour, 0,
                     new Vector2(image_boss_life.Width / 2, image_boss_life.Height / 2), 1, SpriteEffects.None, 0);
                     }
             }
@@ -374,7 +374,7 @@ namespace Jump_Hero
                 if (!Lose)
                     spriteBatch.Draw(image_box, new Rectangle(129, 111, (int)MathHelper.Lerp(0, 1022, (float)MediaPlayer.PlayPosition.TotalMilliseconds / (float)Music[Juke.Num].Duration.TotalMilliseconds), 3), Color.SkyBlue);
                 else
-                    spriteBatch.Draw(image_box, new Rectangle(129, 111, (int)MathHelper.Lerp(0, 1022, (float)Man.Death_Track_Position / (float)Music[Juke.Num].Duration.TotalMilliseconds), 3), Color.SkyBlue);
+                    spriteBatch.Draw(image_box, new Rectangle(129, 111, (int)MathHelper.Lerp(0, 1022, Man.Death_Track_Position / (float)Music[Juke.Num].Duration.TotalMilliseconds), 3), Color.SkyBlue);
             }
 
             //SCORE BAR
@@ -383,9 +383,9 @@ namespace Jump_Hero
                 spriteBatch.Draw(image_box, new Rectangle(128, 115, 1024, 10), Color.White);
                 spriteBatch.Draw(image_box, new Rectangle(130, 117, 1020, 6), Color.Black);
 
-                spriteBatch.Draw(image_box, new Rectangle(131, 118, (int)MathHelper.Lerp(0, 1018, (float)Score / (float)Leader_Score), 4), Color.White);
+                spriteBatch.Draw(image_box, new Rectangle(131, 118, (int)MathHelper.Lerp(0, 1018, (float)Score / Leader_Score), 4), Color.White);
 
-                spriteBatch.Draw(image_glow_white, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / (float)Leader_Score), 120), null, Color.White,
+                spriteBatch.Draw(image_glow_white, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / Leader_Score), 120), null, Color.White,
                     MathHelper.ToRadians(Builder.Leader_Rot), new Vector2(image_glow_white.Width / 2, image_glow_white.Height / 2), 1, SpriteEffects.None, 0);
 
                 if (Players == 1)
@@ -396,18 +396,18 @@ namespace Jump_Hero
                     {
                         if (i == Current_Player)
                         {
-                            spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / (float)Leader_Score), 140), null, Color.DarkGray,
+                            spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / Leader_Score), 140), null, Color.DarkGray,
                                 0, new Vector2(image_num_back.Width / 2, image_num_back.Height / 2), 1, SpriteEffects.None, 0);
 
-                            spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / (float)Leader_Score), 126), Player_Colour[i],
+                            spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / Leader_Score), 126), Player_Colour[i],
                                 0, new Vector2(Font_Wow.MeasureString((i + 1).ToString()).X / 2, 0), .5f, SpriteEffects.None, 0);
                         }
                         if (Score_Best[i] > 0)
                         {
-                            spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / (float)Leader_Score), 140), null, Color.DarkGray,
+                            spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / Leader_Score), 140), null, Color.DarkGray,
                                 0, new Vector2(image_num_back.Width / 2, image_num_back.Height / 2), 1, SpriteEffects.None, 0);
 
-                            spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / (float)Leader_Score), 126), Player_Colour[i],
+                            spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / Leader_Score), 126), Player_Colour[i],
                                 0, new Vector2(Font_Wow.MeasureString((i + 1).ToString()).X / 2, 0), .5f, SpriteEffects.None, 0);
                         }
                     }
@@ -418,18 +418,18 @@ namespace Jump_Hero
                         {
                             if (i == Current_Player)
                             {
-                                spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / (float)Leader_Score), 140), null, Color.White,
+                                spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / Leader_Score), 140), null, Color.White,
                                     0, new Vector2(image_num_back.Width / 2, image_num_back.Height / 2), 1, SpriteEffects.None, 0);
 
-                                spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / (float)Leader_Score), 126), Player_Colour[i],
+                                spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score / Leader_Score), 126), Player_Colour[i],
                                     0, new Vector2(Font_Wow.MeasureString((i + 1).ToString()).X / 2, 0), .5f, SpriteEffects.None, 0);
                             }
                             if (Score_Best[i] > 0)
                             {
-                                spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / (float)Leader_Score), 140), null, Color.White,
+                                spriteBatch.Draw(image_num_back, new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / Leader_Score), 140), null, Color.White,
                                     0, new Vector2(image_num_back.Width / 2, image_num_back.Height / 2), 1, SpriteEffects.None, 0);
 
-                                spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / (float)Leader_Score), 126), Player_Colour[i],
+                                spriteBatch.DrawString(Font_Wow, (i + 1).ToString(), new Vector2(131 + MathHelper.Lerp(0, 1018, (float)Score_Best[i] / Leader_Score), 126), Player_Colour[i],
                                     0, new Vector2(Font_Wow.MeasureString((i + 1).ToString()).X / 2, 0), .5f, SpriteEffects.None, 0);
                             }
                         }

@@ -50,7 +50,7 @@ namespace Jump_Hero
             }
 
             // Foreground
-            spriteBatch.Draw(image_select_top, new Vector2(0, (float)(-Sel_Offset - 60)), Color.White);
+            spriteBatch.Draw(image_select_top, new Vector2(0, -Sel_Offset - 60), Color.White);
 
             if(LOCKED)
                 spriteBatch.Draw(image_remove_locks, new Vector2(1152 - image_remove_locks.Width / 2, 250), null, Color.White, 0, new Vector2(image_remove_locks.Width / 2, image_remove_locks.Height / 2), 1, SpriteEffects.None, 0);

@@ -277,7 +277,7 @@ namespace Jump_Hero
             {
                 if (!Y_Pressed)
                 {
-                    Highscore.Mode = (GameMode)(int)(Highscore.Mode + 1);
+                    Highscore.Mode = Highscore.Mode + 1;
                     if (Highscore.Mode > GameMode.Sudden_Death) Highscore.Mode = GameMode.Normal;
 
                     Highscores_Init();
@@ -291,7 +291,7 @@ namespace Jump_Hero
             {
                 if (!X_Pressed)
                 {
-                    Highscore.Track_Name = (track_name)(int)(Highscore.Track_Name + 1);
+                    Highscore.Track_Name = Highscore.Track_Name + 1;
                     if (Highscore.Track_Name > track_name.Doomed) Highscore.Track_Name = track_name.Perception;
                           
                     Highscores_Init();

@@ -16,14 +16,14 @@ namespace Jump_Hero {
         /// </summary>
         public static float GetAngle(Vector2 Vector) 
 		{
-		return (float)Math.Atan2((double)Vector.X, (double)-Vector.Y);
+		return (float)Math.Atan2(Vector.X, -Vector.Y);
 		}
         /// <summary>
         /// Gets a vector in which direction its pointing, does not account for size.
         /// </summary>
         public static Vector2 GetVector(float Angle)
         {
-            return new Vector2((float)Math.Sin((double)Angle), -(float)Math.Cos((double)Angle));
+            return new Vector2((float)Math.Sin(Angle), -(float)Math.Cos(Angle));
         }
 		// Point the source to the target.
         public static Vector2 PointTo(Vector2 Source, Vector2 Target)
@@ -65,11 +65,11 @@ namespace Jump_Hero {
 		}
 		// A random pastel RGB color.
 		public static Color Color_Pastel() {
-			return new Color((byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256));
+			return new Color(randomize.Next(128, 256), randomize.Next(128, 256), randomize.Next(128, 256));
 		}
 		// A random RGB color.
 		public static Color Color_All() {
-			return new Color((byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256));
+			return new Color(randomize.Next(0, 256), randomize.Next(0, 256), randomize.Next(0, 256));
 		}
     }
 
