@@ -18,13 +18,13 @@ namespace Jump_Hero
         {
             if (!Builder.Practice)
             {
-                int z = 0;
+                int spot = 0;
 
-                for (; z < Wow_Spot.Length; z++)
+                for (; spot < Wow_Spot.Length; spot++)
                 {
-                    if (Wow_Spot[z] == false)
+                    if (Wow_Spot[spot] == false)
                     {
-                        Wow_Spot[z] = true;
+                        Wow_Spot[spot] = true;
                         break;
                     }
                 }
@@ -32,16 +32,16 @@ namespace Jump_Hero
                 Wow.Add(new Banner(text));
 
                 if (text == "GAME OVER")
-                    Wow_Y[z] = 300;
+                    Wow_Y[spot] = 300;
                 if (text == "PERFECT" || text == "GOLD" || text == "SILVER" || text == "BRONZE" || text == "NO MEDAL AWARDED")
                 {
-                    Wow_Y[z] = 360 + image_trophy[0].Height / 2 + 25;
+                    Wow_Y[spot] = 360 + image_trophy[0].Height / 2 + 25;
                     Wow[Wow.Count - 1].Counter_Max = 120;
                     Wow[Wow.Count - 1].Counter = Wow[Wow.Count - 1].Counter_Max;
                 }
 
                 char[] ch = text.ToCharArray();
-                int c = 0;
+                int spaces = 0;
                 for (int i = 0; i < ch.Length; i++)
                 {
                     if (Wow[Wow.Count - 1].Text.Contains("EXTRA LIFE"))
@@ -87,12 +87,12 @@ namespace Jump_Hero
                             Wow[Wow.Count - 1].Letter.Add(new letter(ch[i].ToString(), speed, Color.Lerp(Color.White, Color.Gray, (float)(i - ch.Length / 2) / (ch.Length / 2))));
                     }
 
-                    Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].End = new Vector2(640 + i * 22 - ch.Length * 22 / 2 + 11, Wow_Y[z]);
-                    Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].Start = new Vector2(640 + i * 44 - ch.Length * 44 / 2 + 22, Wow_Y[z]);
+                    Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].End = new Vector2(640 + i * 22 - ch.Length * 22 / 2 + 11, Wow_Y[spot]);
+                    Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].Start = new Vector2(640 + i * 44 - ch.Length * 44 / 2 + 22, Wow_Y[spot]);
                     if (Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].Character == " ")
-                        c++;
-                    Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].Delay = (i - c) * speed;
-                    Wow[Wow.Count - 1].Spot = z;
+                        spaces++;
+                    Wow[Wow.Count - 1].Letter[Wow[Wow.Count - 1].Letter.Count - 1].Delay = (i - spaces) * speed;
+                    Wow[Wow.Count - 1].Spot = spot;
                 }
 
                 Wow_Y = new float[] { 30, 60, 90, 120, 150, 180, 210, 240, 270, 300 };

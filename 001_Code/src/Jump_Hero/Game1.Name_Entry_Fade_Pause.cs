@@ -459,15 +459,15 @@ namespace Jump_Hero
                 {
                     if (Man.Score_Say < 1000000)
                     {
-                        int v1 = Man.Score_Say / 100000;
+                        int hundreds = Man.Score_Say / 100000;
 
                         if (Man.Score_Say >= 100000 && Man.Score_Say <= 1000000)
-                            Say_Cue.Add("vo" + (v1 * 100));
+                            Say_Cue.Add("vo" + (hundreds * 100));
 
-                        int v2 = (Man.Score_Say - (v1 * 100000)) / 1000;
+                        int thousands = (Man.Score_Say - (hundreds * 100000)) / 1000;
 
-                        if (v2 > 0)
-                            Say_Cue.Add("vo" + v2);
+                        if (thousands > 0)
+                            Say_Cue.Add("vo" + thousands);
 
                         Say_Cue.Add("vothousand");
 

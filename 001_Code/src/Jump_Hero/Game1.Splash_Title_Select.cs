@@ -327,7 +327,7 @@ namespace Jump_Hero
             {
                 if (Move_Pressed == false)
                 {
-                    int Temp = Players;
+                    int Old_Players = Players;
 
                     if (Tutorial.Active == false)
                     {
@@ -340,8 +340,8 @@ namespace Jump_Hero
 
                     if (Tutorial.Active == false)
                     {
-                        if (Players == 1 && (Temp == 2 || Temp == 9)) Play_VOW("14_SinglePlayer");
-                        if (Temp == 1 && (Players == 2 || Players == 9)) Play_VOW("13_Multiplayer");
+                        if (Players == 1 && (Old_Players == 2 || Old_Players == 9)) Play_VOW("14_SinglePlayer");
+                        if (Old_Players == 1 && (Players == 2 || Players == 9)) Play_VOW("13_Multiplayer");
                     }
                 }
             }
@@ -349,7 +349,7 @@ namespace Jump_Hero
             {
                 if (Move_Pressed == false)
                 {
-                    int Temp = Players;
+                    int Old_Players = Players;
 
                     if (Tutorial.Active == false)
                     {
@@ -362,8 +362,8 @@ namespace Jump_Hero
 
                     if (Tutorial.Active == false)
                     {
-                        if (Players == 1 && (Temp == 2 || Temp == 9)) Play_VOW("14_SinglePlayer");
-                        if (Temp == 1 && (Players == 2 || Players == 9)) Play_VOW("13_Multiplayer");
+                        if (Players == 1 && (Old_Players == 2 || Old_Players == 9)) Play_VOW("14_SinglePlayer");
+                        if (Old_Players == 1 && (Players == 2 || Players == 9)) Play_VOW("13_Multiplayer");
                     }
                 }
             }
