@@ -308,13 +308,13 @@ namespace Jump_Hero
                 {
                     if (Builder.Slo_On)
                         spriteBatch.Draw(image_hazzard,
-                        new Vector2(640, MathHelper.Lerp(-image_hazzard.Height / 2, 91 + 64, (float)(Builder.Score_Y - 91) / (200 - 91))), null, Color.White, 0,
+                        new Vector2(640, MathHelper.Lerp(-image_hazzard.Height / 2, 91 + 64, (Builder.Score_Y - 91) / (200 - 91))), null, Color.White, 0,
                         new Vector2(image_hazzard.Width / 2, image_hazzard.Height / 2), 1, SpriteEffects.None, 0);
                 }
                 else
                 {
                     spriteBatch.Draw(image_hazzard,
-                 new Vector2(640, MathHelper.Lerp(-image_hazzard.Height / 2, 91 + 64, (float)(Builder.Score_Y - 91) / (200 - 91))), null, Color.White, 0,
+                 new Vector2(640, MathHelper.Lerp(-image_hazzard.Height / 2, 91 + 64, (Builder.Score_Y - 91) / (200 - 91))), null, Color.White, 0,
                  new Vector2(image_hazzard.Width / 2, image_hazzard.Height / 2), 1, SpriteEffects.None, 0);
                 }
             }

@@ -277,7 +277,7 @@ namespace Jump_Hero
                         {
                             if (Builder.Level == 1) Speed = 12;
                             if (Builder.Level == 2) Speed = 12;
-                            if (Builder.Level == 3) Speed = MathHelper.Lerp(8, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 3) Speed = MathHelper.Lerp(8, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
                             if (Builder.Level == 4) Speed = 15;
                             if (Builder.Level == 5) Speed = 15;
                             if (Builder.Level == 6) Speed = 15;
@@ -286,7 +286,7 @@ namespace Jump_Hero
                         {
                             if (Builder.Level == 1) Speed = 12;
                             if (Builder.Level == 2) Speed = 12;
-                            if (Builder.Level == 3) Speed = MathHelper.Lerp(8, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 3) Speed = MathHelper.Lerp(8, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
                             if (Builder.Level == 4) Speed = 15;
                             if (Builder.Level == 5) Speed = 15;
                             if (Builder.Level == 6) Speed = 15;
@@ -295,8 +295,8 @@ namespace Jump_Hero
                         {
                             if (Builder.Level == 1) Speed = 12;
                             if (Builder.Level == 2) Speed = 12;
-                            if (Builder.Level == 3) Speed = MathHelper.Lerp(12, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
-                            if (Builder.Level == 4) Speed = MathHelper.Lerp(8, 12, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 3) Speed = MathHelper.Lerp(12, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 4) Speed = MathHelper.Lerp(8, 12, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
                             if (Builder.Level == 5) Speed = 15;
                             if (Builder.Level == 6) Speed = 15;
                             if (Builder.Level == 7) Speed = 15;
@@ -305,7 +305,7 @@ namespace Jump_Hero
                         {
                             if (Builder.Level == 1) Speed = 12;
                             if (Builder.Level == 2) Speed = 12;
-                            if (Builder.Level == 3) Speed = MathHelper.Lerp(8, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 3) Speed = MathHelper.Lerp(8, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
                             if (Builder.Level == 4) Speed = 12;
                             if (Builder.Level == 5) Speed = 15;
                             if (Builder.Level == 6) Speed = 15;
@@ -315,8 +315,8 @@ namespace Jump_Hero
                         {
                             if (Builder.Level == 1) Speed = 12;
                             if (Builder.Level == 2) Speed = 12;
-                            if (Builder.Level == 3) Speed = MathHelper.Lerp(12, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
-                            if (Builder.Level == 4) Speed = MathHelper.Lerp(8, 12, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 3) Speed = MathHelper.Lerp(12, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 4) Speed = MathHelper.Lerp(8, 12, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
                             if (Builder.Level == 5) Speed = 15;
                             if (Builder.Level == 6) Speed = 15;
                             if (Builder.Level == 7) Speed = 15;
@@ -325,8 +325,8 @@ namespace Jump_Hero
                         {
                             if (Builder.Level == 1) Speed = 12;
                             if (Builder.Level == 2) Speed = 12;
-                            if (Builder.Level == 3) Speed = MathHelper.Lerp(12, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
-                            if (Builder.Level == 4) Speed = MathHelper.Lerp(8, 15, (float)Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 3) Speed = MathHelper.Lerp(12, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
+                            if (Builder.Level == 4) Speed = MathHelper.Lerp(8, 15, Builder.Slow_Down_Counter / Builder.Slow_Down_Counter_Max);
                             if (Builder.Level == 5) Speed = 15;
                             if (Builder.Level == 6) Speed = 15;
                             if (Builder.Level == 7) Speed = 15;
