@@ -1016,15 +1016,15 @@ namespace Jump_Hero
                         Life_Chain.Add(new life_chain(new Vector2(Life[i].Position.X, Life[i].Position.Y + Builder.View_Y), new Vector2(128 + 15 * Builder.Life_Chain, 112), Life[i].Rotation));
                         Builder.Life_Chain++;
 
-                        Vector2 position_2 = new Vector2(MyMath.GetRandomInteger(128, 1152), MyMath.GetRandomInteger(72, 648));
+                        Vector2 position = new Vector2(MyMath.GetRandomInteger(128, 1152), MyMath.GetRandomInteger(72, 648));
                         int type = MyMath.GetRandomInteger(0, 4);
                         for (int j = 0; j < 20; j++)
                         {
-                            if (type == 0) Firecracker.Add(new firecracker(image_glow_blue, position_2, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
-                            if (type == 1) Firecracker.Add(new firecracker(image_glow_green, position_2, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
-                            if (type == 2) Firecracker.Add(new firecracker(image_glow_purple, position_2, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
-                            if (type == 3) Firecracker.Add(new firecracker(image_glow_red, position_2, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
-                            if (type == 4) Firecracker.Add(new firecracker(image_glow_yellow, position_2, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
+                            if (type == 0) Firecracker.Add(new firecracker(image_glow_blue, position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
+                            if (type == 1) Firecracker.Add(new firecracker(image_glow_green, position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
+                            if (type == 2) Firecracker.Add(new firecracker(image_glow_purple, position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
+                            if (type == 3) Firecracker.Add(new firecracker(image_glow_red, position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
+                            if (type == 4) Firecracker.Add(new firecracker(image_glow_yellow, position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(1, 10), MyMath.Lerp(0, 359), Color.White, Color.White));
                             if (j == 19) Firecracker[Firecracker.Count - 1].Alpha = true;
                         }
                     }
