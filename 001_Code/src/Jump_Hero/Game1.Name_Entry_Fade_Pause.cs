@@ -58,16 +58,16 @@ namespace Jump_Hero
             }
 
             bool Medals_New = false;
-            int Medals_Total1 = 0;
-            int Medals_Total2 = 0;
+            int Medals_Total_Saved = 0;
+            int Medals_Total_Run = 0;
 
             for (int i = 0; i < 8; i++)
             {
-                Medals_Total1 += Medals[Track_Num, i];
-                Medals_Total2 += Man.Medals[i];
+                Medals_Total_Saved += Medals[Track_Num, i];
+                Medals_Total_Run += Man.Medals[i];
             }
 
-            if (Medals_Total2 > Medals_Total1) Medals_New = true;
+            if (Medals_Total_Run > Medals_Total_Saved) Medals_New = true;
 
             if ((Highscore.New == false && Highscore.Entered) || (Highscore.New == false && Highscore.Entered == false && Medals_New))
             {

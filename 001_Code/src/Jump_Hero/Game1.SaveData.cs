@@ -111,8 +111,8 @@ namespace Jump_Hero
 
                         if (!Storage_Container.FileExists(Filename))
                         {
-                            Stream Stream2 = Storage_Container.CreateFile(Filename);
-                            Stream2.Close();
+                            Stream Stream = Storage_Container.CreateFile(Filename);
+                            Stream.Close();
 
                             Create_Set();
                             SaveGameRequested = 30;
