@@ -365,7 +365,7 @@ namespace Jump_Hero
 
             Track[5] = new track();
             Track[5].Volume = 1f;
-            Track[5].Hazzard = (int)MathHelper.Lerp(highest, lowest, 1f); ;
+            Track[5].Hazzard = (int)MathHelper.Lerp(highest, lowest, 1f);
 
 
 
