@@ -18,7 +18,7 @@ namespace Jump_Hero.Tests
             GameRun.Run((game, pad) => GameRun.Menu(game, pad));
 
             // the empty file made before the first save is not left open
-            Assert.DoesNotContain(Directory.GetFiles("/proc/self/fd"), fd => (new FileInfo(fd).LinkTarget ?? "").StartsWith(GameRun.SaveFile));
+            Assert.False(Save_File_Open());
             Assert.NotNull(Gamer.SignedInGamers[PlayerIndex.One]);
             Assert.False(Gamer.SignedInGamers[PlayerIndex.One].IsGuest);
             XDocument save = XDocument.Load(GameRun.SaveFile);
@@ -73,10 +73,36 @@ namespace Jump_Hero.Tests
             foreach (var f in GameRun.Title(game)) yield return f;
             foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
             foreach (var f in GameRun.Until(() => game.Field("Error").Field("Title") as string == "Save Corrupt")) yield return f;
+            // nor is the file that failed to load
+            Assert.False(Save_File_Open());
             foreach (var f in GameRun.Until(() => !(bool)game.Field("Error").Field("Show"))) yield return f;
             foreach (var f in GameRun.Title(game)) yield return f;
             Assert.True((bool)game.Field("Press_Start"));
             Assert.False((bool)game.Field("DataLoaded"));
+        }
+
+        [Fact]
+        public void A_Save_File_That_Cannot_Be_Written_Gives_Save_Failed()
+        {
+            GameRun.Run(Unwritable);
+        }
+
+        IEnumerable<bool> Unwritable(Game1 game, VirtualGamePad pad)
+        {
+            foreach (var f in GameRun.Title(game)) yield return f;
+            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in GameRun.Title(game)) yield return f;
+            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in GameRun.Until(() => (bool)game.Field("DataLoaded"))) yield return f;
+            // a folder stands where the first save's file goes
+            File.Delete(GameRun.SaveFile);
+            Directory.CreateDirectory(GameRun.SaveFile);
+            foreach (var f in GameRun.Until(() => game.Field("Error").Field("Title") as string == "Save Failed")) yield return f;
+        }
+
+        static bool Save_File_Open()
+        {
+            return Directory.GetFiles("/proc/self/fd").Any(fd => (new FileInfo(fd).LinkTarget ?? "").StartsWith(GameRun.SaveFile));
         }
     }
 }

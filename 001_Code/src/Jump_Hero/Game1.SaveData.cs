@@ -59,7 +59,7 @@ namespace Jump_Hero
                 IAsyncResult Device_Result = Storage_Device.BeginOpenContainer(File_Name, null, null);
                 Device_Result.AsyncWaitHandle.WaitOne();
 
-                StorageContainer Device_Container = Storage_Device.EndOpenContainer(Device_Result);
+                using StorageContainer Device_Container = Storage_Device.EndOpenContainer(Device_Result);
                 Device_Result.AsyncWaitHandle.Close();
                 string Filename = File_Name + ".sav";
 
@@ -68,7 +68,7 @@ namespace Jump_Hero
                     Device_Container.DeleteFile(Filename);
                 }
 
-                Stream SS_Stream = Device_Container.CreateFile(Filename);
+                using Stream SS_Stream = Device_Container.CreateFile(Filename);
 
                 XmlSerializer Serialiser = new XmlSerializer(typeof(SaveGameData));
                 Save_Set();
@@ -81,6 +81,7 @@ namespace Jump_Hero
             }
             catch
             {
+                Error_Call((PlayerIndex)Primary_Pad, "Save Failed", "Your SAVE file could not be written to your Storage Device", new List<string>() { "Ok" }, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Warning);
             }
         }
 
@@ -122,7 +123,7 @@ namespace Jump_Hero
                         }
                         else
                         {
-                            Stream Stream = Storage_Container.OpenFile(Filename, FileMode.Open);
+                            using Stream Stream = Storage_Container.OpenFile(Filename, FileMode.Open);
 
                             XmlSerializer Deserialiser = new XmlSerializer(typeof(SaveGameData));
                             savegamedata = (SaveGameData)Deserialiser.Deserialize(Stream);
@@ -154,6 +155,7 @@ namespace Jump_Hero
                         Error_Call((PlayerIndex)Primary_Pad, "Save Corrupt", "Your SAVE file may have become corrupted.  Return to the Dashboard and delete " + File_Name + " from your Storage Device", new List<string>() { "Ok" }, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Warning);
                     }
                 }
+                if (Storage_Container != null) Storage_Container.Dispose();
 
                 Press_Start = true;
                 FadeTo(state.Title);
