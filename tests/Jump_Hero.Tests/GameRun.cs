@@ -114,13 +114,19 @@ namespace Jump_Hero.Tests
             foreach (var f in Frames(4)) yield return f;
         }
 
-        // from the start to the title's main menu: Start signs a profile in, Start again loads the save data
-        public static IEnumerable<bool> Menu(Game1 game, VirtualGamePad pad)
+        // from the start, on the title screen: Start signs a profile in, Start again begins loading the save data
+        public static IEnumerable<bool> Sign_In_And_Load(Game1 game, VirtualGamePad pad)
         {
             foreach (var f in Title(game)) yield return f;
             foreach (var f in Tap(pad, VirtualGamePad.Button.Start)) yield return f;
             foreach (var f in Title(game)) yield return f;
             foreach (var f in Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+        }
+
+        // from the start to the title's main menu, the save data loaded
+        public static IEnumerable<bool> Menu(Game1 game, VirtualGamePad pad)
+        {
+            foreach (var f in Sign_In_And_Load(game, pad)) yield return f;
             foreach (var f in Until(() => !(bool)game.Field("Press_Start") && (bool)game.Field("DataLoaded") && (int)game.Field("SaveGameRequested") == 0)) yield return f;
         }
 

@@ -68,10 +68,7 @@ namespace Jump_Hero.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(GameRun.SaveFile));
             File.WriteAllText(GameRun.SaveFile, "this is not a save file");
 
-            foreach (var f in GameRun.Title(game)) yield return f;
-            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
-            foreach (var f in GameRun.Title(game)) yield return f;
-            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in GameRun.Sign_In_And_Load(game, pad)) yield return f;
             foreach (var f in GameRun.Until(() => game.Field("Error").Field("Title") as string == "Save Corrupt")) yield return f;
             // nor is the file that failed to load
             Assert.False(Save_File_Open());
@@ -89,10 +86,7 @@ namespace Jump_Hero.Tests
 
         IEnumerable<bool> Unwritable(Game1 game, VirtualGamePad pad)
         {
-            foreach (var f in GameRun.Title(game)) yield return f;
-            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
-            foreach (var f in GameRun.Title(game)) yield return f;
-            foreach (var f in GameRun.Tap(pad, VirtualGamePad.Button.Start)) yield return f;
+            foreach (var f in GameRun.Sign_In_And_Load(game, pad)) yield return f;
             foreach (var f in GameRun.Until(() => (bool)game.Field("DataLoaded"))) yield return f;
             // a folder stands where the first save's file goes
             File.Delete(GameRun.SaveFile);
